@@ -38,7 +38,7 @@ public class kongli : MonoBehaviour {
         this.gameObject.SetActive(true);
     }
     void Start() {
-        int kongli = me.GetInt("kongli");
-        neiliNumTxt.text = kongli + "";
+        neiliNum = me.GetInt("kongli");
+        neiliNumTxt.text = neiliNum + "";
     }
 }
