@@ -6,6 +6,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -31,6 +32,9 @@ namespace Player
 		public static string Run(string line)
 		{
 			string[] parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+			// An OBJECT name holding a space is written in quotes: click "Main Camera" savedata
+			Match q = Regex.Match(line.Trim(), "^(\\S+) +\"([^\"]+)\" *(.*)$");
+			if (q.Success) parts = q.Groups[3].Value.Length > 0 ? new[] { q.Groups[1].Value, q.Groups[2].Value, q.Groups[3].Value } : new[] { q.Groups[1].Value, q.Groups[2].Value };
 			if (parts.Length == 0) return "";
 			try
 			{
@@ -100,16 +104,19 @@ namespace Player
 			return text;
 		}
 
-		/// <summary>The screen: `path: text` for every active Text (under the object named).</summary>
+		/// <summary>The screen: `path: text` for every active Text or InputField (under the object named).</summary>
 		public static string Show(string under)
 		{
 			GameObject root = under == null ? null : Find(under);
 			StringBuilder sb = new StringBuilder();
 			foreach (GameObject go in Engine.SceneObjects)
 			{
-				Text t = go.GetComponent<Text>();
-				if (t == null || !t.isActiveAndEnabled || string.IsNullOrEmpty(t.text) || !Below(go, root)) continue;
-				sb.Append(Engine.PathOf(go)).Append(": ").Append(t.text.Replace("\n", "\\n")).Append('\n');
+				Text label = go.GetComponent<Text>();
+				InputField field = go.GetComponent<InputField>();
+				Behaviour t = label != null ? label : field;
+				string text = label != null ? label.text : field != null ? field.text : null;
+				if (t == null || !t.isActiveAndEnabled || string.IsNullOrEmpty(text) || !Below(go, root)) continue;
+				sb.Append(Engine.PathOf(go)).Append(": ").Append(text.Replace("\n", "\\n")).Append('\n');
 			}
 			return sb.ToString();
 		}

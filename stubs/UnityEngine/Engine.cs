@@ -24,6 +24,7 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static int building;
 		static string pendingScene;
+		static double clock;
 
 		public static string sceneName { get; private set; }
 		internal static AsyncOperation pendingAsync;
@@ -68,7 +69,9 @@ namespace UnityEngine
 		/// <summary>Runs one frame: pending Starts, Updates, due Invokes, coroutines, then deferred Destroys.</summary>
 		public static void Step()
 		{
-			Time.time += Time.deltaTime;
+			// Summed in double, as Unity keeps its clock, so that a long run does not drift past the Invokes due.
+			clock += Time.deltaTime;
+			Time.time = (float)clock;
 			// Behaviours made by a Start start in the same frame, before the first Update.
 			while (toStart.Count > 0)
 			{
