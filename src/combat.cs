@@ -374,7 +374,7 @@ public class combat : MonoBehaviour {
 			}
 		}
 		if(ifend==1){
-			guanqiajiangli();
+			//关卡奖励由主线 killnpc 发放，这里再调用会重复发放
 		}
 
 		return response;

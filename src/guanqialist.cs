@@ -65,7 +65,7 @@ public class guanqialist : MonoBehaviour
         zhangjie.text = tmp3;
 		zhuxian_dic = Save.GetComponent<InitXml>().get_zhuxian_dic();//取出XML的值
 		zhuxian_dic_idlist=new System.Collections.Generic.List<int>();
-		for(int n=1;n<zhuxian_dic.Count;n++){
+		for(int n=1;n<=zhuxian_dic.Count;n++){
 			if (zhuxian_dic [n].guanqia == zhangjieNum) 
 			{
 				zhuxian_dic_idlist.Add(zhuxian_dic[n].id);
@@ -479,8 +479,6 @@ public class guanqialist : MonoBehaviour
             string result = dingjun_xiaojilingshi + dingjun_xiaojiexp+ dingjun_xiaojipot+ dingjun_xiaojilingshi3 +dingjun_xiaojilingshi2;
             showlog += "<color=#FFFF00>\n  你获得";
 
-            me.AddInt("coin", dingjun_coin);
-            me.AddInt("exp", dingjun_exp);
             me.AddInt("pot", dingjun_pot);
             me.AddInt("lingshi", dingjun_lingshi);
             me.AddInt("shouhe", dingjun_shouhe);
