@@ -52,7 +52,7 @@ public class dannang : MonoBehaviour {
 	void Start () {
 		show();
 	}
-	void Enable()
+	void OnEnable()
 	{
 		show();
 	}

@@ -218,7 +218,7 @@ public class gridbag : MonoBehaviour
     public void showequip(int myType)
     {
         show();
-        for (int i = 0; i < itemlist.Count; i++)
+        for (int i = 0; i < AllItemList.Count; i++)
         {
 
 

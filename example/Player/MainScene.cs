@@ -169,7 +169,7 @@ namespace Player
 			C<bag>(bagOb).equipshow = detail;
 			GameObject tabs = Node("装备分类", bagOb, true, typeof(equipbutton));
 			C<equipbutton>(tabs).btnlist = Many("分类", 6, tabs, null, typeof(Image));
-			GameObject stones = Node("材料", bagOb, true, typeof(griditem));
+			GameObject stones = Node("材料", bagOb, false, typeof(griditem));
 			GameObject stoneLine = Prefab("材料条", typeof(itemprefabShow));
 			Label("tx", stoneLine);
 			C<griditem>(stones).itemPrefab = stoneLine;
@@ -180,7 +180,7 @@ namespace Player
 
 			// Alchemy and the pill bag.
 			GameObject furnace = Node("丹炉", canvas, false, typeof(danlu), typeof(UIFadeTest));
-			GameObject pills = Node("丹囊系统", furnace, false, typeof(dannang));
+			GameObject pills = Node("丹囊系统", furnace, true, typeof(dannang));
 			GameObject vertical = Node("vertical", pills);
 			C<dannang>(pills).danList = Many("丹药", 18, vertical, p => Label("des", p), typeof(danyaoPrefab));
 
