@@ -32,6 +32,13 @@ namespace Player
 		{
 			string[] parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 			if (parts.Length == 0) return "";
+			// An OBJECT whose name has a space goes in quotes: click "Main Camera" deleteALL
+			int q = line.IndexOf('"'), qe = q < 0 ? -1 : line.IndexOf('"', q + 1);
+			if (parts.Length > 1 && parts[1].StartsWith("\"") && qe > 0)
+			{
+				string name = line.Substring(q + 1, qe - q - 1), rest = line.Substring(qe + 1).Trim();
+				parts = rest.Length > 0 ? new[] { parts[0], name, rest } : new[] { parts[0], name };
+			}
 			try
 			{
 				switch (parts[0])

@@ -145,6 +145,7 @@ namespace Player
 			Node("btn", curtain, false);
 			Text screenText = Label("showTx", curtain);
 			C<heimu>(curtain).屏幕GO = screen;
+			C<heimu>(curtain).关卡奖励界面 = award;
 			GameObject mask = Node("遮罩", canvas, true, typeof(Image), typeof(heimumask));
 			Node("继续按钮", mask, false);
 
@@ -175,8 +176,10 @@ namespace Player
 			C<griditem>(stones).itemPrefab = stoneLine;
 			GameObject itemInfo = Node("物品信息框", bagOb, true, typeof(itemmsg));
 			Labels(itemInfo, "msg", "des");
-			GameObject book = Node("秘籍", bagOb, true, typeof(item));
-			Label("itemTxt", book);
+			GameObject book = Node("秘籍", bagOb, true, typeof(item), typeof(itemdic));
+			Label("itemTxt", book, "青锋剑诀X1");
+			C<item>(book).itemName = "青锋剑诀"; C<item>(book).itemNum = 1; C<item>(book).dic = C<itemdic>(book);
+			C<itemdic>(book).itemname = "青锋剑诀秘籍"; C<itemdic>(book).des = "记载青锋剑诀的秘籍，研读之后青锋剑诀可至百级";
 
 			// Alchemy and the pill bag.
 			GameObject furnace = Node("丹炉", canvas, false, typeof(danlu), typeof(UIFadeTest));
@@ -272,6 +275,7 @@ namespace Player
 			Node("底座", canvas, true, typeof(底座移动));
 			GameObject frames = Node("donghua", canvas, true, typeof(SpriteRenderer), typeof(donghua));
 			C<donghua>(frames).Sprites = new[] { new Sprite(), new Sprite(), new Sprite() };
+			C<donghua>(frames).speed = 10;
 			GameObject orb = Node("guangqiu", canvas, true, typeof(Renderer), typeof(guangqiu));
 			for (int i = 0; i < C<guangqiu>(orb).ani.Length; i++) C<guangqiu>(orb).ani[i] = new Texture();
 			GameObject duel = Node("testanimation", canvas, true, typeof(testanimation));
