@@ -58,7 +58,7 @@ namespace Game.Tests
 				Assert.Equal(0, Lines(Feed));
 
 				Fight(p);
-				p.Do("click 战斗界面/grid open", "wait 0.1");
+				p.Do("click 战斗界面/grid open", "click 信息滚动框 clearAll", "wait 0.1");
 				Say(p, "tishiwenzi", "技能说明");
 				Assert.Contains("技能滚动框/Textslidermessage_parents/信息(Clone):   技能说明", p.Show("战斗界面"));
 				Assert.Equal(0, Lines(Feed));
