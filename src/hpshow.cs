@@ -51,7 +51,7 @@ public class hpshow : MonoBehaviour {
         if (GameObject.Find("土匪") != null && 战斗结束UI.activeSelf) {
             GameObject.Find("土匪").SetActive(false);
             me.AddInt("exp",1000);
-            me.AddInt("pot", 100);
+            me.AddInt("qianneng", 100);
             me.AddInt("灵草", 1);
             string s = "你增加了1000经验,100潜能，你获得了1颗灵草";
             PlayerPrefs.SetString("tishiwenzi", s);

@@ -24,8 +24,9 @@ namespace Player
 			Engine.Step();
 		}
 
-		/// <summary>Writes the PlayerPrefs that changed since the last frame, as Unity does on quit.</summary>
-		public static void Stop() { PlayerPrefs.Save(); }
+		/// <summary>Writes the PlayerPrefs that changed since the last frame, as Unity does on quit, and closes
+		/// the scene, so that its teardown (OnDisable) is logged in this session and not in the next one.</summary>
+		public static void Stop() { PlayerPrefs.Save(); Engine.RegisterScene("", () => { }); Engine.LoadScene(""); }
 
 		/// <summary>Runs one command line and returns what it prints.</summary>
 		public static string Run(string line)

@@ -35,6 +35,8 @@ namespace Player
 			GameObject save = Node("Save", null, true, typeof(InitXml));
 			Node("Main Camera", null, true, typeof(demo), typeof(BmobUnity));
 			Node("onewayads", null, true, typeof(testoneway), typeof(guanggao));
+			// The fighter is live from the start: its Start (IsFight = false) must run before the first fight.
+			GameObject fighter = Node("战斗精灵", null, true, typeof(combat));
 			GameObject sound = Node("Sound", null, true, typeof(AudioSource), typeof(SoundManager));
 			GameObject canvas = Node("Canvas", null, true, typeof(CanvasScaler), typeof(shipei));
 
@@ -113,7 +115,6 @@ namespace Player
 			// The fight panel: fighters, bars, monster figures, the character figures and the end panels.
 			GameObject fight = Node("战斗界面", canvas, false, typeof(hpshow), typeof(soundcheck));
 			Labels(fight, "meTx", "meneiliTx", "diTx", "我方名字", "敌方名字");
-			GameObject fighter = Node("战斗精灵", fight, true, typeof(combat));
 			foreach (string side in new[] { "我方", "敌方" }) Label("tx", Node(side, fight, true, typeof(zhandoushuxing)));
 			foreach (string bar in new[] { "血条底板我方", "血条底板敌方", "内力底版我方" }) Node(bar, fight, true, typeof(Image));
 			GameObject monsters = Node("怪物选择", fight, true, typeof(selectmonster));
@@ -255,7 +256,7 @@ namespace Player
 			}
 
 			GameObject escort = Node("镖局", canvas, false, typeof(UIFadeTest));
-			Label("nameTx", Node("土匪", escort, true, typeof(npc)));
+			Label("nameTx", Node("土匪", escort, true, typeof(npc)), "土匪");
 
 			// Leaderboard, small panels, test buttons and effects.
 			GameObject board = Node("排行榜", canvas, true, typeof(paihangbang));
@@ -293,6 +294,7 @@ namespace Player
 			foreach (GameObject b in C<room>(roomPanel).npcbtnList) C<npc>(b).npcmsg = npcPanel;
 			C<npc>(foe).npcmsg = npcPanel;
 			C<npc>(Engine.Find("土匪", true)).npcmsg = npcPanel;
+			C<npc>(Engine.Find("土匪", true)).Name = "土匪";
 			C<guanqialist>(world).gridbag = grid;
 			C<guanqialist>(world).roomOb = roomPanel;
 			go.gridbag = grid;
