@@ -259,7 +259,7 @@ namespace Player
 			}
 
 			GameObject escort = Node("镖局", canvas, false, typeof(UIFadeTest));
-			Label("nameTx", Node("土匪", escort, true, typeof(npc)));
+			Label("nameTx", Node("土匪", escort, true, typeof(npc)), "土匪");
 
 			// Leaderboard, small panels, test buttons and effects.
 			GameObject board = Node("排行榜", canvas, true, typeof(paihangbang));
@@ -298,6 +298,7 @@ namespace Player
 			foreach (GameObject b in C<room>(roomPanel).npcbtnList) C<npc>(b).npcmsg = npcPanel;
 			C<npc>(foe).npcmsg = npcPanel;
 			C<npc>(Engine.Find("土匪", true)).npcmsg = npcPanel;
+			C<npc>(Engine.Find("土匪", true)).Name = "土匪";
 			C<guanqialist>(world).gridbag = grid;
 			C<guanqialist>(world).roomOb = roomPanel;
 			go.gridbag = grid;
