@@ -7,7 +7,6 @@ namespace Game.Tests
 {
 	public class BagTests
 	{
-		static bool Active(string path) { return Engine.Find(path, true).activeSelf; }
 		static int Items() { return Regex.Matches(PlayerPrefs.GetString("mudsave"), "\"id\":").Count; }
 		static string Tab(string name) { return Engine.Find(name, true).GetComponent<Image>().overrideSprite.name; }
 
@@ -26,12 +25,12 @@ namespace Game.Tests
 					+ "--升级条件--\\n<color=#bb6007>金玉石X1/0</color>\\n--分解可得--\\n<color=#2f832d>金玉石X1</color>\\n\n", p.Show("装备详情"));
 				p.Do("click 装备详情 equip");
 				Assert.Contains("装备6/tx: <color=#FFFF00>墨玉佩</color>", p.Show("背包"));
-				Assert.True(Active("装备详情/卸下按钮"));
-				Assert.False(Active("装备详情/装备按钮"));
+				Assert.True(Play.Active("装备详情/卸下按钮"));
+				Assert.False(Play.Active("装备详情/装备按钮"));
 				Assert.Equal(16, Play.Int("equipAtk"));
 				p.Do("click 装备详情 remove");
 				Assert.Contains("装备6/tx: 无", p.Show("背包"));
-				Assert.True(Active("装备详情/装备按钮"));
+				Assert.True(Play.Active("装备详情/装备按钮"));
 				Assert.Equal(0, Play.Int("equipAtk"));
 				Assert.Empty(p.Unexpected());
 			}
@@ -108,7 +107,7 @@ namespace Game.Tests
 				for (int i = 0; i < 5; i++) p.Do("click 背包/gridbag/item" + i + " openUI", "click 装备详情 equip");
 				Assert.Equal(4, Regex.Matches(PlayerPrefs.GetString("mudsave"), "\"equip\":1").Count);
 				p.Do("click 背包/gridbag/item0 openUI");
-				Assert.True(Active("装备详情/装备按钮"));
+				Assert.True(Play.Active("装备详情/装备按钮"));
 				Assert.Equal(24, Play.Int("equipAtk"));
 				Assert.Equal(11, Play.Int("equipDef"));
 				Assert.Equal(12, Play.Int("equipshanbi"));
@@ -126,12 +125,12 @@ namespace Game.Tests
 			{
 				p.Guest().Do("click gridbag createItem 3", "click 背包/gridbag/item0 openUI", "click 装备详情 equip", "click 装备详情 choushou");
 				Assert.Contains("该装备正被使用，无法出售!", p.Show("弹出层"));
-				Assert.True(Active("装备详情"));
+				Assert.True(Play.Active("装备详情"));
 				Assert.Equal(1, Items());
 				Play.Set("绿玉石", 1);
 				p.Do("click 装备详情 shengji", "click 装备详情 remove", "click 装备详情 choushou");
 				Assert.Equal(2, Play.Int("绿玉石"));
-				Assert.False(Active("装备详情"));
+				Assert.False(Play.Active("装备详情"));
 				Assert.Equal(0, Items());
 				for (int i = 0; i < 82; i++) p.Do("click gridbag createItem 2");
 				Assert.Equal(81, Items());

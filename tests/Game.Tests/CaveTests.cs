@@ -7,9 +7,7 @@ namespace Game.Tests
 {
 	public class CaveTests
 	{
-		static string Feed(Play p) { return p.Show("信息滚动框"); }
 		static string Screen(Play p) { return p.Show("屏幕"); }
-		static bool Active(string path) { return Engine.Find(path, true).activeSelf; }
 		static int Now() { return (int)DateTime.Now.Subtract(DateTime.Parse("1970-1-1")).TotalSeconds; }
 
 		static void VisitFirstConsort(Play p)
@@ -20,7 +18,7 @@ namespace Game.Tests
 		static void Beat(Play p, string start)
 		{
 			p.Do(start, "click 守门 OnClick", "click npc守门 OnClick", "click NPC信息 fight", "wait 30");
-			Assert.True(Active("战斗结束UI"));
+			Assert.True(Play.Active("战斗结束UI"));
 		}
 
 		[Fact]
@@ -42,7 +40,7 @@ namespace Game.Tests
 				Assert.Contains("roomname: 听雨轩", palace);
 				Assert.Contains("好感度文字: (好感度0)", palace);
 				Assert.Contains("xingzhitx: (兴致:600)", palace);
-				Assert.Contains("你翻了柳青青的牌子", Feed(p));
+				Assert.Contains("你翻了柳青青的牌子", p.Feed());
 
 				p.Do("click 宫殿UI shiqin", "wait 0.1");
 				Assert.Equal(20, Play.Int("qianneng"));
@@ -55,15 +53,15 @@ namespace Game.Tests
 				Assert.Contains("(你的经验增加了40)", Screen(p));
 
 				p.Do("click gdnpc OnClick");
-				Assert.True(Active("showme"));
+				Assert.True(Play.Active("showme"));
 				p.Do("click gdnpc closeUI", "click 宫殿UI closeUI", "click 洞府 cloesefanpaizi");
-				Assert.False(Active("showme"));
-				Assert.False(Active("宫殿UI"));
-				Assert.False(Active("fanpaiziui"));
+				Assert.False(Play.Active("showme"));
+				Assert.False(Play.Active("宫殿UI"));
+				Assert.False(Play.Active("fanpaiziui"));
 				p.Do("click 洞府 opengongdian");
-				Assert.True(Active("宫殿UI"));
+				Assert.True(Play.Active("宫殿UI"));
 				p.Do("click 洞府 closeUI");
-				Assert.False(Active("洞府"));
+				Assert.False(Play.Active("洞府"));
 				Assert.Equal(6, Play.Int("yindao"));
 				Assert.Empty(p.Unexpected());
 			}
@@ -77,11 +75,11 @@ namespace Game.Tests
 				p.Guest().Do("click 洞府 opendongfu", "click 洞府 xuanxiu");
 				Play.Set("exp", 99999);
 				p.Do("click 洞府 xuanxiu", "wait 0.1");
-				Assert.Contains("经验达到100000方可选秀", Feed(p));
+				Assert.Contains("经验达到100000方可选秀", p.Feed());
 				Play.Set("exp", 100000);
 				Play.Set("maxneili", 9);
 				p.Do("click 洞府 xuanxiu", "wait 0.1");
-				Assert.Contains("内力达到10方可选秀", Feed(p));
+				Assert.Contains("内力达到10方可选秀", p.Feed());
 				Assert.Equal(1, Play.Int("xiunvtotal"));
 				Play.Set("maxneili", 10);
 				p.Do("click 洞府 xuanxiu", "wait 0.1");
@@ -91,7 +89,7 @@ namespace Game.Tests
 				Play.Set("exp", 10000000);
 				Play.Set("maxneili", 10000);
 				p.Do("click 洞府 xuanxiu", "wait 0.1");
-				Assert.Contains("你的嫔妃数量已经够多了！", Feed(p));
+				Assert.Contains("你的嫔妃数量已经够多了！", p.Feed());
 				Assert.Equal(2, Play.Int("xiunvtotal"));
 
 				foreach (string n in new[] { "老船夫", "村长", "小黄狗", "山贼头目", "泼皮" }) Play.Set("美女等级/" + n, 1);
@@ -115,23 +113,23 @@ namespace Game.Tests
 				p.Guest();
 				VisitFirstConsort(p);
 				p.Do("click 宫殿UI jinfeng", "wait 0.1");
-				Assert.Contains("好感度达到100才可以晋升柳青青", Feed(p));
+				Assert.Contains("好感度达到100才可以晋升柳青青", p.Feed());
 				Assert.Equal(1, Play.Int("美女等级/柳青青"));
 				Play.Set("好感度/柳青青", 100);
 				p.Do("click 宫殿UI jinfeng", "wait 0.1");
 				Assert.Equal(2, Play.Int("美女等级/柳青青"));
 				Assert.Contains("着即册封柳青青为仙女子", Screen(p));
-				Assert.Contains("你晋封柳青青为仙女子", Feed(p));
+				Assert.Contains("你晋封柳青青为仙女子", p.Feed());
 				Assert.Contains("她当前品级是仙女子", p.Show("宫殿UI"));
 				p.Do("click 宫殿UI jinfeng", "wait 0.1");
-				Assert.Contains("好感度达到400才可以晋升柳青青", Feed(p));
+				Assert.Contains("好感度达到400才可以晋升柳青青", p.Feed());
 				Assert.Equal(2, Play.Int("美女等级/柳青青"));
 				Play.Set("美女等级/柳青青", 9);
 				Play.Set("好感度/柳青青", 8100);
 				p.Do("click 宫殿UI jinfeng", "wait 0.1", "click 宫殿UI jinfeng", "wait 0.1");
 				Assert.Equal(10, Play.Int("美女等级/柳青青"));
 				Assert.Contains("着即册封柳青青为仙后", Screen(p));
-				Assert.Contains("柳青青已经位及仙后，无需晋升", Feed(p));
+				Assert.Contains("柳青青已经位及仙后，无需晋升", p.Feed());
 				Assert.Empty(p.Unexpected());
 			}
 		}
@@ -145,11 +143,11 @@ namespace Game.Tests
 				VisitFirstConsort(p);
 				Play.Set("xingzhi", 19);
 				p.Do("click 宫殿UI shiqin", "wait 0.1");
-				Assert.Contains("你的兴致需大于20", Feed(p));
+				Assert.Contains("你的兴致需大于20", p.Feed());
 				Assert.Equal(0, Play.Int("qianneng"));
 				Play.Set("xingzhi", 29);
 				p.Do("click 宫殿UI gewu", "click 宫殿UI talk", "wait 0.1");
-				Assert.Contains("你的兴致值不够", Feed(p));
+				Assert.Contains("你的兴致值不够", p.Feed());
 				Assert.Equal(0, Play.Int("exp"));
 				Assert.Equal(29, Play.Int("xingzhi"));
 				p.Do("click 宫殿UI shiqin");
@@ -174,14 +172,14 @@ namespace Game.Tests
 					Assert.Equal(mood - 30, Play.Int("xingzhi"));
 					if (Play.Int("好感度/柳青青") == favour + 10) { warmer++; continue; }
 					Assert.Equal(favour, Play.Int("好感度/柳青青"));
-					Assert.True(Active("chuqiUI"));
+					Assert.True(Play.Active("chuqiUI"));
 					p.Do("click 宫殿UI buchuqi");
-					Assert.False(Active("chuqiUI"));
+					Assert.False(Play.Active("chuqiUI"));
 					grievances++;
 				}
 				Assert.True(warmer > 0 && grievances > 0);
-				Assert.Contains("促膝长谈", Feed(p));
-				Assert.Contains("不想被欺负了", Feed(p));
+				Assert.Contains("促膝长谈", p.Feed());
+				Assert.Contains("不想被欺负了", p.Feed());
 				Assert.Empty(p.Unexpected());
 			}
 		}
@@ -194,16 +192,16 @@ namespace Game.Tests
 				p.Guest();
 				VisitFirstConsort(p);
 				UnityEngine.Random.InitState(1);
-				while (!Active("chuqiUI")) p.Do("click 宫殿UI talk");
+				while (!Play.Active("chuqiUI")) p.Do("click 宫殿UI talk");
 				int favour = Play.Int("好感度/柳青青");
 				Beat(p, "click 宫殿UI chuqi");
-				Assert.Contains("你用神识开始搜索此处", Feed(p));
+				Assert.Contains("你用神识开始搜索此处", p.Feed());
 				Assert.Contains("按钮显示怪名: 泼皮", p.Show("守门"));
 				p.Do("click 战斗界面 taopao", "wait 0.1");
 				Assert.Equal(favour + 20, Play.Int("好感度/柳青青"));
-				Assert.False(Active("守门"));
-				Assert.False(Active("战斗界面"));
-				Assert.Contains("柳青青对你的好感度增加了20", Feed(p));
+				Assert.False(Play.Active("守门"));
+				Assert.False(Play.Active("战斗界面"));
+				Assert.Contains("柳青青对你的好感度增加了20", p.Feed());
 				Assert.Empty(p.Unexpected());
 			}
 		}
@@ -220,8 +218,8 @@ namespace Game.Tests
 				Play.Set("最大完成关卡", 1);
 				Beat(p, "click 守门 UIShow");
 				p.Do("click npc守门 OnClick", "click NPC信息 zhaoxiang", "wait 0.1");
-				Assert.Contains("泼皮:愿为仙长效犬马之劳!", Feed(p));
-				Assert.False(Active("npc守门"));
+				Assert.Contains("泼皮:愿为仙长效犬马之劳!", p.Feed());
+				Assert.False(Play.Active("npc守门"));
 				Assert.Equal("", PlayerPrefs.GetString("守门击败"));
 				Assert.Empty(p.Unexpected());
 			}
@@ -233,25 +231,25 @@ namespace Game.Tests
 			using (Play p = new Play())
 			{
 				p.Guest().Do("click 镖局 UIShow", "click 土匪 OnClick");
-				Assert.True(Active("贿赂按钮"));
+				Assert.True(Play.Active("贿赂按钮"));
 				p.Do("click NPC信息 huilu", "wait 0.1");
 				Assert.Equal(1, Play.Int("贿赂次数"));
-				Assert.False(Active("土匪"));
-				Assert.False(Active("NPC信息"));
-				Assert.Contains("强盗从镖车里卸下一些物资", Feed(p));
+				Assert.False(Play.Active("土匪"));
+				Assert.False(Play.Active("NPC信息"));
+				Assert.Contains("强盗从镖车里卸下一些物资", p.Feed());
 				Assert.Empty(p.Unexpected());
 			}
 			using (Play p = new Play())
 			{
 				Play.Set("最后进入关卡", 1);
 				p.Guest().Do("click 镖局 UIShow", "click 土匪 OnClick", "click NPC信息 fight", "wait 30");
-				Assert.True(Active("战斗结束UI"));
+				Assert.True(Play.Active("战斗结束UI"));
 				p.Do("click 战斗界面 taopao", "wait 0.1");
 				Assert.Equal(1000, Play.Int("exp"));
 				Assert.Equal(100, Play.Int("qianneng"));
 				Assert.Equal(1, Play.Int("灵草"));
-				Assert.False(Active("土匪"));
-				Assert.Contains("你增加了1000经验,100潜能，你获得了1颗灵草", Feed(p));
+				Assert.False(Play.Active("土匪"));
+				Assert.Contains("你增加了1000经验,100潜能，你获得了1颗灵草", p.Feed());
 				Assert.Empty(p.Unexpected());
 			}
 		}

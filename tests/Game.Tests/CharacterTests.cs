@@ -11,7 +11,6 @@ namespace Game.Tests
 			return Engine.Find("jobshow", true).transform.GetChild(i).GetComponent<jobmsg>();
 		}
 
-		static string Feed(Play p) { return p.Show("信息滚动框"); }
 
 		[Fact]
 		public void CharacterSheetShowsTheSavedValuesAndTheRealm()
@@ -41,18 +40,18 @@ namespace Game.Tests
 				Play.Set("neili", 5); Play.Set("maxneili", 100); Play.Set("最大完成关卡", 2);
 				p.Do("click 角色属性UI openUI", "click 人物属性 dazuo", "wait 0.1");
 				Assert.Equal(17, Play.Int("neili"));
-				Assert.Contains("你开始盘膝打坐,内力增加了12", Feed(p));
+				Assert.Contains("你开始盘膝打坐,内力增加了12", p.Feed());
 
 				p.Do("click 人物属性 tuna", "wait 0.1");
 				Assert.Equal(99, Play.Int("下品灵石"));
 				Assert.Equal(7, Play.Int("lingqi"));
 				Assert.InRange(Play.Int("neili"), 17 + 33, 17 + 42);
-				Assert.Contains("你捏碎了一块下品灵石转化为灵气", Feed(p));
+				Assert.Contains("你捏碎了一块下品灵石转化为灵气", p.Feed());
 
 				p.Do("click 人物属性 uselingshi 下品灵石", "wait 0.1");
 				Assert.Equal(0, Play.Int("下品灵石"));
 				Assert.Equal(7 + 990, Play.Int("lingqi"));
-				Assert.Contains("你捏碎了所有下品灵石", Feed(p));
+				Assert.Contains("你捏碎了所有下品灵石", p.Feed());
 				Assert.Empty(p.Unexpected());
 			}
 		}
@@ -65,10 +64,10 @@ namespace Game.Tests
 				p.Guest();
 				p.Do("click 角色属性UI openUI", "click 人物属性 dazuo", "wait 0.1");
 				Assert.Equal(20, Play.Int("neili"));
-				Assert.Contains("内力已满，可以用吐纳继续提高当前内力！", Feed(p));
+				Assert.Contains("内力已满，可以用吐纳继续提高当前内力！", p.Feed());
 
 				p.Do("click 人物属性 uselingshi 中品灵石", "wait 0.1");
-				Assert.Contains("你的中品灵石不足!", Feed(p));
+				Assert.Contains("你的中品灵石不足!", p.Feed());
 
 				Play.Set("下品灵石", 0); Play.Set("中品灵石", 1); Play.Set("lingqi", 0);
 				p.Do("click 人物属性 tuna", "wait 0.1");
@@ -77,7 +76,7 @@ namespace Game.Tests
 
 				Play.Set("lingqi", 0); Play.Set("autodazuo", 1);
 				p.Do("click 人物属性 tuna", "wait 0.1");
-				Assert.Contains("你的灵气不足，无法引导内力！", Feed(p));
+				Assert.Contains("你的灵气不足，无法引导内力！", p.Feed());
 				Assert.Contains("你的灵气不足，无法引导内力！", p.Show("弹出层"));
 				Assert.Equal(0, Play.Int("autodazuo"));
 
@@ -123,8 +122,8 @@ namespace Game.Tests
 				Assert.Equal(1, Play.Int("autodazuo"));
 				Assert.Contains("dazuotxt: 取\\n消", p.Show("人物属性"));
 				p.Do("wait 6");
-				Assert.Contains("你开始盘膝打坐,内力增加了10", Feed(p));
-				Assert.Contains("你盘膝而坐开始吐纳", Feed(p));
+				Assert.Contains("你开始盘膝打坐,内力增加了10", p.Feed());
+				Assert.Contains("你盘膝而坐开始吐纳", p.Feed());
 				Assert.Equal(99, Play.Int("下品灵石"));
 
 				p.Do("click 角色属性UI closeUI");
@@ -135,7 +134,7 @@ namespace Game.Tests
 				p.Do("click 角色属性UI openUI", "wait 0.1");
 				Assert.Equal(0, Play.Int("autodazuo"));
 				p.Do("click 人物属性 autodazuocheck", "click 人物属性 autodazuocheck", "wait 0.1");
-				Assert.Contains("你取消了自动打坐", Feed(p));
+				Assert.Contains("你取消了自动打坐", p.Feed());
 				Assert.Contains("dazuotxt: 打\\n坐", p.Show("人物属性"));
 				Assert.Empty(p.Unexpected());
 			}
@@ -171,7 +170,7 @@ namespace Game.Tests
 			using (Play p = new Play(folder))
 			{
 				p.Guest();
-				string s = Feed(p);
+				string s = p.Feed();
 				Assert.Contains("你离线期间打坐获得了4内力", s);
 				Assert.Contains("砍柴30次", s);
 				Assert.Contains("挑水12次", s);
@@ -188,8 +187,8 @@ namespace Game.Tests
 			using (Play p = new Play(folder))
 			{
 				p.Guest();
-				Assert.Contains("灵气不足，你离线后没有吐纳", Feed(p));
-				Assert.Contains("砍柴30次", Feed(p));
+				Assert.Contains("灵气不足，你离线后没有吐纳", p.Feed());
+				Assert.Contains("砍柴30次", p.Feed());
 			}
 		}
 
@@ -208,7 +207,7 @@ namespace Game.Tests
 				Assert.InRange(Play.Int("coin"), 5, 7);
 				Assert.InRange(Play.Int("qianneng"), 3, 5);
 				Assert.InRange(Play.Int("任务/砍柴"), now + 120, now + 121);
-				Assert.Contains("你开始做[砍柴]任务", Feed(p));
+				Assert.Contains("你开始做[砍柴]任务", p.Feed());
 				Assert.Empty(p.Unexpected());
 			}
 		}
@@ -224,15 +223,15 @@ namespace Game.Tests
 				int exp = Play.Int("exp");
 				p.Do("click 任务条(Clone) OnClick", "wait 0.1");
 				Assert.Equal(exp, Play.Int("exp"));
-				Assert.Contains("冷却时间还有0时1", Feed(p));
+				Assert.Contains("冷却时间还有0时1", p.Feed());
 
 				Task(1).OnClick();
 				p.Do("wait 0.1");
-				Assert.Contains("经验达到500才可以进行挑水", Feed(p));
+				Assert.Contains("经验达到500才可以进行挑水", p.Feed());
 				Assert.Equal(0, Play.Int("任务/挑水"));
 				Task(2).guaji();
 				p.Do("wait 0.1");
-				Assert.Contains("经验达到3000才可以进行采药", Feed(p));
+				Assert.Contains("经验达到3000才可以进行采药", p.Feed());
 				Assert.Null(Engine.Find("任务", true).GetComponent<job>().guajiItem);
 				Assert.Empty(p.Unexpected());
 			}
@@ -312,7 +311,7 @@ namespace Game.Tests
 				p.Do("click liaoshang yunqi", "wait 0.1");
 				Assert.Equal(202, Play.Int("hp"));
 				Assert.Equal(20, Play.Int("neili"));
-				Assert.Contains("开始疗伤", Feed(p));
+				Assert.Contains("开始疗伤", p.Feed());
 				Assert.Empty(p.Unexpected());
 			}
 		}
@@ -326,11 +325,11 @@ namespace Game.Tests
 				Play.Set("hp", 202);
 				p.Do("click liaoshang yunqi", "click liaoshang dazuo", "wait 0.1");
 				Assert.Contains("你当前气血充沛无需疗伤!", p.Show("弹出层"));
-				Assert.Contains("内力已满，无需打坐！", Feed(p));
+				Assert.Contains("内力已满，无需打坐！", p.Feed());
 				Play.Set("neili", 10);
 				p.Do("click liaoshang dazuo", "wait 0.1");
 				Assert.InRange(Play.Int("neili"), 11, 12);
-				Assert.Contains("你开始盘膝打坐,内力增加了", Feed(p));
+				Assert.Contains("你开始盘膝打坐,内力增加了", p.Feed());
 				Assert.Empty(p.Unexpected());
 			}
 		}

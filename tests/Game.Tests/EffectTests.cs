@@ -12,11 +12,6 @@ namespace Game.Tests
 		static AudioSource Music { get { return Any("Sound").GetComponent<AudioSource>(); } }
 		static Animator Body(string figure) { return Any("角色控制器/" + figure + "/身体").GetComponent<Animator>(); }
 
-		static void Fight(Play p)
-		{
-			p.Do("click 江湖 openUI", "click 江湖 enter", "wait 1", "click 房间/npc1 OnClick", "wait 0.5", "click NPC信息 fight", "wait 0.1");
-			Assert.NotNull(Live("战斗界面"));
-		}
 
 		[Fact]
 		public void HeimuFadesShowsItsButtonAndClosesIntoTheChapterAward()
@@ -159,7 +154,7 @@ namespace Game.Tests
 				string[] figures = { "男", "女", "怪" };
 				foreach (string f in figures) Body(f).enabled = false;
 				Play.Set("hp", 1);
-				Fight(p);
+				p.FightFirstNpc();
 				List<string> shown = new List<string>(figures).FindAll(f => Live("角色控制器/" + f) != null);
 				Assert.Single(shown);
 				foreach (string f in figures) Assert.Equal(f == shown[0], Body(f).enabled);
@@ -209,7 +204,7 @@ namespace Game.Tests
 			using (Play p = new Play())
 			{
 				p.Guest();
-				Fight(p);
+				p.FightFirstNpc();
 				Assert.Equal("战斗音乐", Music.clip.name);
 				Assert.True(Music.isPlaying);
 				p.Do("click 战斗界面 taopao");

@@ -21,11 +21,6 @@ namespace Game.Tests
 			p.Do("wait 0.02");
 		}
 
-		static void Fight(Play p)
-		{
-			p.Do("click 江湖 openUI", "click 江湖 enter", "wait 1", "click 房间/npc1 OnClick", "wait 0.5", "click NPC信息 fight", "wait 0.1");
-			Assert.NotNull(Live("战斗界面"));
-		}
 
 		[Fact]
 		public void AMessageBecomesAFeedLine()
@@ -57,7 +52,7 @@ namespace Game.Tests
 				p.Do("click 信息滚动框 clearAll", "wait 0.1");
 				Assert.Equal(0, Lines(Feed));
 
-				Fight(p);
+				p.FightFirstNpc();
 				p.Do("click 战斗界面/grid open", "click 信息滚动框 clearAll", "wait 0.1");
 				Say(p, "tishiwenzi", "技能说明");
 				Assert.Contains("技能滚动框/Textslidermessage_parents/信息(Clone):   技能说明", p.Show("战斗界面"));
@@ -193,7 +188,7 @@ namespace Game.Tests
 			using (Play p = new Play())
 			{
 				p.Guest();
-				Fight(p);
+				p.FightFirstNpc();
 				p.Do("click 战斗界面/grid open", "wait 0.1", "click 战斗界面/grid open", "wait 0.1");
 				Assert.Equal(1, Lines("战斗界面/grid"));
 				Assert.NotNull(Live("grid/技能面板(Clone)/技能滚动框"));

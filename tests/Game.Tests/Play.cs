@@ -55,6 +55,17 @@ namespace Game.Tests
 			return Exceptions.FindAll(e => !e.Contains("gridbag.LoadPerson"));
 		}
 
+		/// <summary>The feed's lines as the screen shows them.</summary>
+		public string Feed() { return Show("信息滚动框"); }
+
+		/// <summary>Enters chapter 1 and fights the first NPC of its first room.</summary>
+		public void FightFirstNpc()
+		{
+			Do("click 江湖 openUI", "click 江湖 enter", "wait 1", "click 房间/npc1 OnClick", "wait 0.5", "click NPC信息 fight", "wait 0.1");
+			Assert.NotNull(Engine.Find("战斗界面", false));
+		}
+
+		public static bool Active(string path) { return Engine.Find(path, true).activeSelf; }
 		public static int Int(string key) { return PlayerPrefs.GetInt(key); }
 		public static void Set(string key, int value) { PlayerPrefs.SetInt(key, value); }
 

@@ -6,7 +6,6 @@ namespace Game.Tests
 {
 	public class ShopTests
 	{
-		static bool Active(string path) { return Engine.Find(path, true).activeSelf; }
 		static int Sum(params string[] pills)
 		{
 			int n = 0;
@@ -32,7 +31,7 @@ namespace Game.Tests
 				p.Do("click 丹囊系统 open");
 				Assert.Contains("丹药17/des: 内力丹[中品]  3", p.Show("丹囊系统"));
 				p.Do("click 丹炉 back");
-				Assert.False(Active("丹炉"));
+				Assert.False(Play.Active("丹炉"));
 				Assert.Equal(4, Play.Int("yindao"));
 				Assert.Empty(p.Unexpected());
 			}
@@ -112,12 +111,12 @@ namespace Game.Tests
 				Assert.Contains("购买面板/itemDes: 服用可增加潜能", p.Show("商城"));
 				p.Do("click 购买面板 sure");
 				Assert.Contains("你购买了潜能丹[中品]X10", p.Show("弹出层"));
-				Assert.False(Active("购买面板"));
+				Assert.False(Play.Active("购买面板"));
 				Assert.Equal(100, Play.Int("元宝"));
 				Assert.Equal(10, Play.Int("潜能丹[中品]"));
 				Assert.Contains("元宝数量: 100", p.Show("商城"));
 				p.Do("click 商城 close");
-				Assert.False(Active("商城"));
+				Assert.False(Play.Active("商城"));
 				Assert.Empty(p.Unexpected());
 			}
 		}
@@ -130,7 +129,7 @@ namespace Game.Tests
 				p.Guest().Do("click 商城 open");
 				Play.Set("元宝", 150);
 				p.Do("click 商城/商城列表/商品(Clone) buyPre", "click 购买面板 cancel");
-				Assert.False(Active("购买面板"));
+				Assert.False(Play.Active("购买面板"));
 				Assert.Equal(150, Play.Int("元宝"));
 				p.Do("click 商城/商城列表/商品(Clone) buyPre", "click 购买面板 sure", "click 商城/商城列表/商品(Clone) buyPre", "click 购买面板 sure");
 				Assert.Contains("你的元宝数量不足!", p.Show("弹出层"));

@@ -6,7 +6,6 @@ namespace Game.Tests
 {
 	public class SkillTests
 	{
-		static string Feed(Play p) { return p.Show("信息滚动框"); }
 		static string Tips(Play p) { return p.Show("弹出层"); }
 
 		static void FightGuard(Play p)
@@ -59,7 +58,7 @@ namespace Game.Tests
 				Assert.Equal(0, Play.Int("百花错拳/bei"));
 				Assert.Equal(1, Play.Int("青锋剑诀/bei"));
 				FightGuard(p);
-				Assert.Matches("你.*「(青锋出鞘|燕回青峰|青霜满天)」", Feed(p));
+				Assert.Matches("你.*「(青锋出鞘|燕回青峰|青霜满天)」", p.Feed());
 				Assert.Empty(p.Unexpected());
 			}
 		}
@@ -83,9 +82,9 @@ namespace Game.Tests
 				Assert.Equal(before + bonus, Play.Int("maxneili"));
 				Assert.Equal(1, Play.Int("yindao"));
 				p.Do("click 师门 qingjiao", "wait 0.1", "click 师门 myskill", "wait 0.1", "click 师门 koutou", "wait 0.1");
-				Assert.Contains("你像师傅开始请教疑惑!", Feed(p));
-				Assert.Contains("你开始查看自己的武功!", Feed(p));
-				Assert.Contains("你恭恭敬敬的给师傅磕头!", Feed(p));
+				Assert.Contains("你像师傅开始请教疑惑!", p.Feed());
+				Assert.Contains("你开始查看自己的武功!", p.Feed());
+				Assert.Contains("你恭恭敬敬的给师傅磕头!", p.Feed());
 
 				p.Do("click 天乾道长 OnClick");
 				string skills = p.Show("NPC技能");
@@ -96,7 +95,7 @@ namespace Game.Tests
 				p.Do("click NPC技能/Grid/技能条(Clone) study 1", "wait 0.1");
 				Assert.Equal(1, Play.Int("青锋剑诀"));
 				Assert.Equal(4, Play.Int("qianneng"));
-				Assert.Contains("你学习了1次青锋剑诀", Feed(p));
+				Assert.Contains("你学习了1次青锋剑诀", p.Feed());
 				Assert.Contains("msgTx: 青锋剑诀(60)", p.Show("技能信息框"));
 				Assert.Empty(p.Unexpected());
 			}
@@ -175,10 +174,10 @@ namespace Game.Tests
 				Assert.Equal(2, Play.Int("兽核"));
 				Assert.Equal(50, Play.Int("coin"));
 				Assert.Contains("攻击:15", p.Show("武魂"));
-				Assert.Contains("你开始进化武魂!", Feed(p));
-				Assert.Contains("你查看武魂技能!", Feed(p));
+				Assert.Contains("你开始进化武魂!", p.Feed());
+				Assert.Contains("你查看武魂技能!", p.Feed());
 				FightGuard(p);
-				Assert.Contains("青蛇武魂对泼皮造成15点伤害", Feed(p));
+				Assert.Contains("青蛇武魂对泼皮造成15点伤害", p.Feed());
 				Assert.Empty(p.Unexpected());
 			}
 		}
