@@ -72,10 +72,13 @@ namespace Player
 			if (parts.Length < count) throw new ArgumentException("usage: type OBJECT TEXT | click OBJECT METHOD [ARG] | wait SECONDS | show [OBJECT] | quit");
 		}
 
-		/// <summary>An object of the scene by name or path, active or not.</summary>
+		/// <summary>An object of the scene by name or path, active or not; NAME#N is the Nth of copies that share a path.</summary>
 		public static GameObject Find(string name)
 		{
-			GameObject go = Engine.Find(name, false) ?? Engine.Find(name, true);
+			int mark = name.LastIndexOf('#'), nth = 1;
+			if (mark > 0 && int.TryParse(name.Substring(mark + 1), out nth)) name = name.Substring(0, mark);
+			else nth = 1;
+			GameObject go = Engine.Find(name, false, nth) ?? Engine.Find(name, true, nth);
 			if (go == null) throw new ArgumentException("no object " + name);
 			return go;
 		}

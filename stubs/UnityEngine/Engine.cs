@@ -122,7 +122,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>Finds an object of the loaded scene by name or by a path "parent/child" (the end of its path).</summary>
-		public static GameObject Find(string name, bool includeInactive)
+		public static GameObject Find(string name, bool includeInactive) { return Find(name, includeInactive, 1); }
+
+		/// <summary>The nth object, in creation order, whose path ends with the name or path given.</summary>
+		public static GameObject Find(string name, bool includeInactive, int nth)
 		{
 			string[] parts = name.Split('/');
 			foreach (GameObject go in objects)
@@ -131,7 +134,7 @@ namespace UnityEngine
 				Transform t = go.transform;
 				int i = parts.Length - 1;
 				while (i >= 0 && t != null && t.gameObject.name == parts[i]) { t = t.parent; i--; }
-				if (i < 0) return go;
+				if (i < 0 && --nth == 0) return go;
 			}
 			return null;
 		}

@@ -6,11 +6,6 @@ namespace Game.Tests
 {
 	public class CharacterTests
 	{
-		static jobmsg Task(int i)
-		{
-			return Engine.Find("jobshow", true).transform.GetChild(i).GetComponent<jobmsg>();
-		}
-
 
 		[Fact]
 		public void CharacterSheetShowsTheSavedValuesAndTheRealm()
@@ -225,12 +220,10 @@ namespace Game.Tests
 				Assert.Equal(exp, Play.Int("exp"));
 				Assert.Contains("冷却时间还有0时1", p.Feed());
 
-				Task(1).OnClick();
-				p.Do("wait 0.1");
+				p.Do("click 任务条(Clone)#2 OnClick", "wait 0.1");
 				Assert.Contains("经验达到500才可以进行挑水", p.Feed());
 				Assert.Equal(0, Play.Int("任务/挑水"));
-				Task(2).guaji();
-				p.Do("wait 0.1");
+				p.Do("click 任务条(Clone)#3 guaji", "wait 0.1");
 				Assert.Contains("经验达到3000才可以进行采药", p.Feed());
 				Assert.Null(Engine.Find("任务", true).GetComponent<job>().guajiItem);
 				Assert.Empty(p.Unexpected());
@@ -249,10 +242,9 @@ namespace Game.Tests
 				p.Do("wait 1.5");
 				Assert.True(Play.Int("任务/砍柴") > 0);
 
-				Task(1).guaji();
-				p.Do("wait 1.5");
-				Assert.Equal("放置", Task(0).BtnTx.text);
-				Assert.Equal("挂机中", Task(1).BtnTx.text);
+				p.Do("click 任务条(Clone)#2 guaji", "wait 1.5");
+				Assert.Contains("BtnTx: 放置", p.Show("任务条(Clone)"));
+				Assert.Contains("BtnTx: 挂机中", p.Show("任务条(Clone)#2"));
 				Assert.True(Play.Int("任务/挑水") > 0);
 
 				p.Do("click 任务 close");
