@@ -81,7 +81,6 @@ namespace UnityEngine
 			Application.Report(text, stack, type);
 		}
 		public static void Log(object message) { Write(message, LogType.Log, ""); }
-		public static void LogWarning(object message) { Write(message, LogType.Warning, ""); }
 		public static void LogError(object message) { Write(message, LogType.Error, ""); }
 		public static void LogException(Exception e) { Write(e.GetType().Name + ": " + e.Message, LogType.Exception, e.StackTrace); }
 	}

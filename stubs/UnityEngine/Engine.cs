@@ -270,7 +270,7 @@ namespace UnityEngine
 			coroutines.RemoveAll(co => co.owner == mb);
 		}
 
-		internal static MethodInfo FindMethod(Type type, string name)
+		static MethodInfo FindMethod(Type type, string name)
 		{
 			if (methods.TryGetValue((type, name), out MethodInfo mi)) return mi;
 			for (Type t = type; t != null && mi == null; t = t.BaseType)
@@ -305,16 +305,6 @@ namespace UnityEngine
 			invokes.Add(new InvokeCall { target = mb, method = method, due = Time.time + time, repeat = repeat });
 		}
 
-		internal static void CancelInvoke(MonoBehaviour mb, string method)
-		{
-			invokes.RemoveAll(i => i.target == mb && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			return invokes.Exists(i => i.target == mb && i.method == method);
-		}
-
 		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			Coroutine co = new Coroutine(mb, routine);
@@ -322,8 +312,6 @@ namespace UnityEngine
 			Resume(co);
 			return co;
 		}
-
-		internal static void StopCoroutines(MonoBehaviour mb) { foreach (Coroutine co in coroutines) if (co.owner == mb) co.done = true; }
 
 		static bool Ready(Coroutine co)
 		{

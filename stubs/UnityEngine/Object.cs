@@ -35,8 +35,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Instantiate(original, parent); }
 		public static void Destroy(Object obj) { Engine.Destroy(obj); }
-		public static void Destroy(Object obj, float t) { Engine.Destroy(obj); }
-		public static void DontDestroyOnLoad(Object obj) { }
 	}
 
 	public sealed class GameObject : Object
@@ -88,17 +86,6 @@ namespace UnityEngine
 		{
 			return components.FindAll(c => c is T).ConvertAll(c => (T)(object)c).ToArray();
 		}
-		public T GetComponentInChildren<T>() where T : Component
-		{
-			T c = GetComponent<T>();
-			if (c != null) return c;
-			foreach (Transform child in transform)
-			{
-				c = child.gameObject.GetComponentInChildren<T>();
-				if (c != null) return c;
-			}
-			return null;
-		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
 		{
@@ -117,10 +104,8 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public virtual Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject != null ? gameObject.name : base.name; } set { if (gameObject != null) gameObject.name = value; else base.name = value; } }
-		public string tag { get; set; }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -133,8 +118,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles;
 
 		public override Transform transform { get { return this; } }
-		public Vector3 position { get { return localPosition; } set { localPosition = value; } }
-		public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
 		public Transform parent { get { return m_parent; } set { SetParent(value); } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
@@ -150,21 +133,6 @@ namespace UnityEngine
 			if (p != null) p.children.Add(this);
 			if (p != null && p.gameObject.isAsset) Engine.Prefab(gameObject);
 			Engine.ActivationChanged(gameObject, before);
-		}
-
-		/// <summary>Finds a child by name, or by a path of names below this one.</summary>
-		public Transform Find(string path)
-		{
-			Transform t = this;
-			foreach (string part in path.Split('/'))
-			{
-				Transform next = null;
-				foreach (Transform c in t.children)
-					if (c.gameObject.name == part) { next = c; break; }
-				if (next == null) return null;
-				t = next;
-			}
-			return t;
 		}
 
 		public void Rotate(float x, float y, float z) { eulerAngles += new Vector3(x, y, z); }
@@ -200,18 +168,9 @@ namespace UnityEngine
 		internal bool awakened, started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine((IEnumerator)Engine.FindMethod(GetType(), methodName).Invoke(this, null));
-		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -1,7 +1,7 @@
 /*
  * Stands in for Unity's Resources and its assets: Load finds <Application.dataPath>/Resources/<path>
- * with any extension and gives a TextAsset of its text, or a blank Sprite or Texture named after the
- * file; a missing file gives null. Art, sound and animation are blank placeholders that keep state.
+ * with any extension and gives a TextAsset of its text, or a blank Sprite named after the file; a
+ * missing file gives null. Art, sound and animation are blank placeholders that keep state.
  */
 using System;
 using System.IO;
@@ -21,8 +21,6 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		public static Object Load(string path) { return Load(path, typeof(TextAsset)); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
 		public static Object Load(string path, Type type)
 		{
@@ -34,8 +32,6 @@ namespace UnityEngine
 			Array.Sort(found, StringComparer.Ordinal);
 			Object asset;
 			if (type == typeof(Sprite)) asset = new Sprite();
-			else if (type == typeof(Texture)) asset = new Texture();
-			else if (type == typeof(AudioClip)) asset = new AudioClip();
 			else asset = new TextAsset(File.ReadAllText(found[0]));
 			asset.name = Path.GetFileName(full);
 			return asset;
