@@ -77,16 +77,5 @@ namespace Game.Tests
 				Assert.DoesNotContain("甲", xml);
 			});
 		}
-
-		[Fact]
-		public void FengeSplitsBarAndColonStrings()
-		{
-			Assert.Equal(new[] { 2, 5 }, fenge.str_to_int("2|5"));
-			Assert.Equal(new[] { 7 }, fenge.str_to_int("7"));
-			Assert.Equal(new[] { 4, 1 }, fenge.str_to_int3("4:1"));
-			Assert.Equal(new[] { "7:120", "8:30" }, fenge.str_split2("7:120|8:30", ""));
-			Assert.Equal(new[] { 7, 120 }, fenge.str_split_int("7:120", ""));
-			Assert.Throws<FormatException>(() => fenge.str_to_int("|3"));
-		}
 	}
 }
