@@ -25,9 +25,8 @@ namespace Player
 			Engine.Step();
 		}
 
-		/// <summary>Writes the PlayerPrefs that changed since the last frame, as Unity does on quit, and closes
-		/// the scene, so that its teardown (OnDisable) is logged in this session and not in the next one.</summary>
-		public static void Stop() { PlayerPrefs.Save(); Engine.RegisterScene("", () => { }); Engine.LoadScene(""); }
+		/// <summary>Closes the scene, so that its teardown runs in this session, then writes the PlayerPrefs, as Unity does on quit.</summary>
+		public static void Stop() { Engine.Unload(); PlayerPrefs.Save(); }
 
 		/// <summary>Runs one command line and returns what it prints.</summary>
 		public static string Run(string line)
@@ -75,7 +74,7 @@ namespace Player
 		/// <summary>An object of the scene by name or path, active or not; NAME#N is the Nth of copies that share a path.</summary>
 		public static GameObject Find(string name)
 		{
-			int mark = name.LastIndexOf('#'), nth = 1;
+			int mark = name.LastIndexOf('#'), nth;
 			if (mark > 0 && int.TryParse(name.Substring(mark + 1), out nth)) name = name.Substring(0, mark);
 			else nth = 1;
 			GameObject go = Engine.Find(name, false, nth) ?? Engine.Find(name, true, nth);

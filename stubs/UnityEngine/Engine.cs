@@ -36,17 +36,24 @@ namespace UnityEngine
 		public static void LoadScene(string name)
 		{
 			if (!scenes.ContainsKey(name)) throw new ArgumentException("Scene '" + name + "' is not registered");
-			foreach (GameObject go in objects.ToArray())
-				if (go.transform.parent == null) DestroyNow(go);
-			objects = new List<GameObject>();
-			toStart.Clear(); invokes.Clear(); coroutines.Clear(); toDestroy.Clear();
-			pendingScene = null; pendingAsync = null;
+			Unload();
 			sceneName = name;
 			building++;
 			try { scenes[name](); }
 			finally { building--; }
 			foreach (GameObject go in objects.ToArray())
 				if (go.activeInHierarchy) Activate(go);
+		}
+
+		/// <summary>Closes the loaded scene: its objects go, with their OnDisable and OnDestroy.</summary>
+		public static void Unload()
+		{
+			foreach (GameObject go in objects.ToArray())
+				if (go.transform.parent == null) DestroyNow(go);
+			objects = new List<GameObject>();
+			toStart.Clear(); invokes.Clear(); coroutines.Clear(); toDestroy.Clear();
+			pendingScene = null; pendingAsync = null;
+			sceneName = null;
 		}
 
 		internal static void RequestScene(string name)
