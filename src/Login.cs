@@ -261,6 +261,7 @@ public class Login : MonoBehaviour {
             Invoke("senceload", 2.0f);
             return;
         } else {
+            loginMsg.text = "登录失败";
             Debug.LogError("登录失败");
         }
     }

@@ -86,8 +86,10 @@ namespace Game.Tests
 		[Fact]
 		public void RegisterAndLogInRefusalsShowTheirMessages()
 		{
+			string folder;
 			using (Play p = new Play())
 			{
+				folder = p.Folder;
 				(string nick, string user, string pwd, string pwd2, string msg)[] cases =
 				{
 					("", "13812345678", "123456", "123456", "昵称不能为空"),
@@ -110,6 +112,15 @@ namespace Game.Tests
 				p.Do("wait 1");
 				Assert.Contains("regMsg: 该用户名已被占用", p.Show());
 
+				LogIn(p, "13812345678", "111111");
+				p.Do("wait 2");
+				Assert.Contains("loginMsg: 登录失败", p.Show());
+				Assert.Equal("login", Engine.sceneName);
+				LogIn(p, "13812345678", "123456");
+				p.Do("wait 2");
+			}
+			using (Play p = new Play(folder))
+			{
 				LogIn(p, "13812345678", "111111");
 				p.Do("wait 2");
 				Assert.Contains("loginMsg: 登录失败", p.Show());
