@@ -49,6 +49,7 @@ public class equipshow : MonoBehaviour {
         if (dic["lv"] >= 10)
         {
             PlayerPrefs.SetString("tishiwenzi2", "该装备已升到满级!");
+            return;
         }
         //进阶材料
 		if (color == 1) {//白色

@@ -93,6 +93,13 @@ namespace Game.Tests
 				Assert.Contains("[Lv.3]", text);
 				Assert.Contains("攻击:10", text);
 				Assert.Contains("白玉石X3/0", text);
+				Play.Set("白玉石", 3 + 4 + 5 + 6 + 7 + 8 + 9 + 25);
+				for (int lv = 3; lv < 10; lv++)
+					p.Do("click 装备详情 shengji");
+				p.Do("click 装备详情 shengji");
+				Assert.Contains("该装备已升到满级!", p.Show("弹出层"));
+				Assert.Contains("[Lv.10]", p.Show("装备详情"));
+				Assert.Equal(25, Play.Int("白玉石"));
 				Assert.Empty(p.Unexpected());
 			}
 		}
