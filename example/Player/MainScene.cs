@@ -35,6 +35,9 @@ namespace Player
 			GameObject save = Node("Save", null, true, typeof(InitXml));
 			Node("Main Camera", null, true, typeof(demo), typeof(BmobUnity));
 			Node("onewayads", null, true, typeof(testoneway), typeof(guanggao));
+			// The editor's text tools, run by hand: click wenzitiqu npcdesxml, click wenzitiquskill npcdesxml.
+			Node("wenzitiqu", null, true, typeof(wenzitiqu));
+			Node("wenzitiquskill", null, true, typeof(wenzitiquskill));
 			// The fighter is live from the start: its Start (IsFight = false) must run before the first fight.
 			GameObject fighter = Node("战斗精灵", null, true, typeof(combat));
 			GameObject sound = Node("Sound", null, true, typeof(AudioSource), typeof(SoundManager));
