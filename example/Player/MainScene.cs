@@ -67,7 +67,7 @@ namespace Player
 			Node("进度条", canvas, true, typeof(Image), typeof(进度条));
 			Label("xingdongliTx", Node("xingdongli", canvas, true, typeof(xingdongli)));
 			Label("灵草数量显示", Node("lingcaoshuliang", canvas, true, typeof(lingcaoshuliang)));
-			Label("tx", Node("showyaunbao", canvas, true, typeof(showyaunbao)));
+			Text yuanbao = Label("tx", Node("showyaunbao", canvas, true, typeof(showyaunbao)));
 			Label("tx", Node("showmename", canvas, true, typeof(showmename)));
 			Label("neiliNumTxt", Node("kongli", canvas, false, typeof(kongli)));
 			GameObject heal = Node("liaoshang", canvas, false, typeof(liaoshang));
@@ -94,7 +94,7 @@ namespace Player
 
 			// Chapters, rooms and NPCs.
 			GameObject world = Node("江湖", canvas, false, typeof(guanqialist), typeof(UIFadeTest));
-			Labels(world, "zhangjie", "zhangjieDes", "zhangjieMonster", "冷却时间", "chekctx");
+			Labels(world, "zhangjie", "zhangjieDes", "zhangjieMonster", "冷却时间");
 			Label("放置按钮文字", Node("放置UI", world, false), "放置");
 			Node("元宝解锁关卡UI", world, false);
 			Node("bb", world, false);
@@ -304,6 +304,7 @@ namespace Player
 			C<npc>(Engine.Find("土匪", true)).Name = "土匪";
 			C<guanqialist>(world).gridbag = grid;
 			C<guanqialist>(world).roomOb = roomPanel;
+			C<guanqialist>(world).chekctx = yuanbao;
 			go.gridbag = grid;
 			ns.房间 = roomPanel;
 			cb.房间 = roomPanel;

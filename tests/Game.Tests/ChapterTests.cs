@@ -53,6 +53,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void J8_TheTrialEndsWhereSixDigitYuanbaoMeetFortyMinutes()
+		{
+			using (Play p = new Play())
+			{
+				p.Guest().Do("click 江湖 openUI");
+				Play.Set("元宝", 123456); Play.Set("jishi", 2400);
+				p.Do("wait 0.1", "click 江湖 rightBtn");
+				Assert.True(Play.Active("江湖/bb"));
+				Assert.Equal(0, Play.Int("元宝"));
+				Clean(p);
+			}
+		}
+
+		[Fact]
 		public void J8_IdlePlayLogsTheStepsPaysAChapterForOneYuanbaoAndStops()
 		{
 			using (Play p = new Play())
