@@ -23,6 +23,7 @@ namespace UnityEngine
 		static readonly List<Object> toDestroy = new List<Object>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static int building;
+		static bool unloading;
 		static string pendingScene;
 		static double clock;
 
@@ -45,11 +46,17 @@ namespace UnityEngine
 				if (go.activeInHierarchy) Activate(go);
 		}
 
-		/// <summary>Closes the loaded scene: its objects go, with their OnDisable and OnDestroy.</summary>
+		/// <summary>Closes the loaded scene: every object gets OnDisable while the scene is whole, then all go with their OnDestroy.</summary>
 		public static void Unload()
 		{
 			foreach (GameObject go in objects.ToArray())
+				if (go.activeInHierarchy)
+					foreach (Component c in go.components.ToArray())
+						if (c is MonoBehaviour mb && mb.awakened && mb.enabled) Call(mb, "OnDisable");
+			unloading = true;
+			foreach (GameObject go in objects.ToArray())
 				if (go.transform.parent == null) DestroyNow(go);
+			unloading = false;
 			objects = new List<GameObject>();
 			toStart.Clear(); invokes.Clear(); coroutines.Clear(); toDestroy.Clear();
 			pendingScene = null; pendingAsync = null;
@@ -257,7 +264,7 @@ namespace UnityEngine
 			{
 				foreach (Component c in o.components.ToArray())
 				{
-					if (c is MonoBehaviour mb && active && o.activeInHierarchy && mb.awakened && mb.enabled) Call(mb, "OnDisable");
+					if (c is MonoBehaviour mb && active && !unloading && o.activeInHierarchy && mb.awakened && mb.enabled) Call(mb, "OnDisable");
 					if (c is MonoBehaviour mb2) Teardown(mb2);
 				}
 			}

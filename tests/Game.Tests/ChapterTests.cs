@@ -194,7 +194,7 @@ namespace Game.Tests
 				Assert.Equal(2, Play.Int("yindao"));
 				p.Do("click 江湖 openUI", "click 屏幕/挡板 close");
 				Assert.True(On("关卡结束界面"));
-				p.Do("click 关卡结束界面 close");
+				Player.Host.Stop();
 				Clean(p);
 			}
 		}
@@ -294,7 +294,7 @@ namespace Game.Tests
 				Win(p);
 				Assert.False(On("战斗结束失败UI"));
 				Assert.Contains("你击败了老船夫!!", p.Show("信息滚动框"));
-				p.Do("click 战斗界面 taopao");
+				Player.Host.Stop();
 				Clean(p);
 			}
 		}
