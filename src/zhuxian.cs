@@ -279,7 +279,7 @@ public class zhuxian : MonoBehaviour
         int index = me.GetInt("主线");
 
         Debug.LogError("killnpc 被调用");
-        if (npclist[index] == npcname )
+        if (index < npclist.Count && npclist[index] == npcname )
         {
             Debug.LogError("killnpc 被调用2");
             if (killList[index] == 0)//不是必须要击败才能获得奖励的npc

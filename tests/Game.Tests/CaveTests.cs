@@ -241,7 +241,6 @@ namespace Game.Tests
 			}
 			using (Play p = new Play())
 			{
-				Play.Set("最后进入关卡", 1);
 				p.Guest().Do("click 镖局 UIShow", "click 土匪 OnClick", "click NPC信息 fight", "wait 30");
 				Assert.True(Play.Active("战斗结束UI"));
 				p.Do("click 战斗界面 taopao", "wait 0.1");
