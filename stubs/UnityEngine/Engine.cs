@@ -50,9 +50,7 @@ namespace UnityEngine
 		public static void Unload()
 		{
 			foreach (GameObject go in objects.ToArray())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components.ToArray())
-						if (c is MonoBehaviour mb && mb.awakened && mb.enabled) Call(mb, "OnDisable");
+				if (go.transform.parent == null && go.activeSelf) Propagate(go, false);
 			unloading = true;
 			foreach (GameObject go in objects.ToArray())
 				if (go.transform.parent == null) DestroyNow(go);
