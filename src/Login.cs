@@ -95,7 +95,7 @@ public class Login : MonoBehaviour {
     //汉字检查
     bool hanzi(string text) {
         for (int i = 0; i < text.Length; i++) {
-            if (text[i] < 127) {
+            if (text[i] < 0x4e00 || text[i] > 0x9fff) {
                 Debug.LogError(text[i]+"="+ (int)text[i]);
                 return false;
             }
@@ -123,7 +123,7 @@ public class Login : MonoBehaviour {
     }
     //判断手机号
     public bool IsHandset(string str_handset) {
-        return Regex.IsMatch(str_handset, @"^[1]+[3,4,5,7,8]+\d{9}");
+        return Regex.IsMatch(str_handset, @"^[1][3,4,5,7,8]\d{9}$");
     }
 
 
@@ -154,6 +154,7 @@ public class Login : MonoBehaviour {
     public void checkReg() {
         
         string data = this.GetComponent<demo>().checkReg();
+        if (data == null) { Invoke("checkReg", 1.0f); return; }
         if (data.Length >1) {
             Debug.LogError(data + "注册成功");
             regMsg.text = "注册成功";
@@ -184,6 +185,7 @@ public class Login : MonoBehaviour {
 
 
         string data = this.GetComponent<demo>().checklogin();
+        if (data == null) { Invoke("checkLogin", 1.0f); return; }
 
 
 

@@ -117,14 +117,14 @@ public class demo : MonoBehaviour {
     /// <summary>
     /// 判断注册是否成功
     /// </summary>
-    /// <returns></returns>
+    /// <returns>回调未到时为null</returns>
     public string checkReg() {
         return queryUserName;
     }
     /// <summary>
     /// 判断登录是否成功
     /// </summary>
-    /// <returns></returns>
+    /// <returns>回调未到时为null</returns>
     public string checklogin()
     {
         return queryUserName;
@@ -146,12 +146,14 @@ public class demo : MonoBehaviour {
     public string Login(string name, string pwd)
     {
 
-        queryUserName = String.Empty;
+        queryUserName = null;
+        denglu = false;
         Bmob.Login(name, pwd, delegate(BmobUser resp, BmobException excp)
         { 
         if (excp != null) {
                 //查询出错
                 print("locin faild:" + excp.Message);
+                queryUserName = String.Empty;
                 denglu = false;
             } else {
                 
@@ -227,6 +229,7 @@ public class demo : MonoBehaviour {
         bu.username = name;
         bu.password = pwd;
         bu.nickname = nickname;
+        queryUserName = null;
         Bmob.Signup(bu, delegate (BmobUser resp, BmobException excp) {
             if (excp != null) {
                 //注册失败

@@ -7,9 +7,9 @@ using UnityEngine.UI;
 public static class me {
     static List<string> list = new List<string>() { "lingcao"};
     public static void SetInt(string name, int num) {
-
+        int old = me.GetInt(name);
         //这里跳过重复值
-        if (num == me.GetInt(name)) {
+        if (num == old) {
             return;
         }
 
@@ -22,7 +22,7 @@ public static class me {
         string str = JsonMapper.ToJson(idc);
         PlayerPrefs.SetString("mudjson",str);
         //云端数据同步，选择保存而已
-        if (name == "yuanbao" && num > me.GetInt(name)) {
+        if (name == "yuanbao" && num > old) {
             GameObject.Find("Main Camera").GetComponent<demo>().updateData();
         }
     }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using cn.bmob.api;
 
 namespace Game.Tests
 {
@@ -15,12 +16,19 @@ namespace Game.Tests
 			p.Do("type username " + user, "type userpwd " + pwd, "click Login OnLogin", "wait 3");
 		}
 
+		/// <summary>Holds the cloud's answers back, as a slow network would, until set true again.</summary>
+		static void CloudAnswers(bool on) { Engine.Find("Login", true).GetComponent<BmobUnity>().enabled = on; }
+
 		[Fact]
 		public void RegisterMakesTheAccountAndFillsTheLogInFields()
 		{
 			using (Play p = new Play())
 			{
+				CloudAnswers(false);
 				Register(p, "张三", "13812345678", "123456", "123456");
+				p.Do("wait 2");
+				Assert.DoesNotContain("该用户名已被占用", p.Show());
+				CloudAnswers(true);
 				p.Do("wait 1");
 				string screen = p.Show();
 				Assert.Contains("注册UI/regMsg: 注册成功", screen);
@@ -39,7 +47,11 @@ namespace Game.Tests
 				folder = p.Folder;
 				Register(p, "张三", "13812345678", "123456", "123456");
 				p.Do("wait 1");
+				CloudAnswers(false);
 				LogIn(p, "13812345678", "123456");
+				Assert.DoesNotContain("登录失败", p.Show());
+				CloudAnswers(true);
+				p.Do("wait 1");
 				Assert.Contains("登录UI/loginMsg: 登录成功，请等待", p.Show());
 				p.Do("wait 2");
 				Assert.Equal("main", Engine.sceneName);
