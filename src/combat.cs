@@ -70,8 +70,11 @@ public class combat : MonoBehaviour {
 		int maxhp2 = me.GetInt ("maxhp2");
 		if (neili > maxneili/10) {//消耗十分之一
 			neili -= maxneili/10;
-			我方.GetComponent<zhandoushuxing> ().HP += 10 + maxneili/10;
-			PlayerPrefs.SetInt ("hp", me.GetInt ("hp") + maxneili/10);
+			我方.GetComponent<zhandoushuxing> ().HP += maxhp2/10;
+			if(我方.GetComponent<zhandoushuxing> ().HP >maxhp2){
+				我方.GetComponent<zhandoushuxing> ().HP = maxhp2;
+			}
+			PlayerPrefs.SetInt ("hp", 我方.GetComponent<zhandoushuxing> ().HP);
 			me.SetInt ("neili", neili);
 			me.SetString ("tishiwenzi", "你深吸了一口气，恢复了" + maxhp2/10 + "点气血");
 		} else {
@@ -90,6 +93,7 @@ public class combat : MonoBehaviour {
 			if(我方.GetComponent<zhandoushuxing> ().HP >PlayerPrefs.GetInt ("maxhp2")){
 				我方.GetComponent<zhandoushuxing> ().HP = PlayerPrefs.GetInt ("maxhp2");
 			}
+			PlayerPrefs.SetInt ("hp", 我方.GetComponent<zhandoushuxing> ().HP);
 			PlayerPrefs.SetString ("tishiwenzi", "你服用了百草丹，感觉气血稳定了下来");
 		} else {
 			PlayerPrefs.SetString ("tishiwenzi", "你没有足够的百草丹[下品]");
@@ -104,6 +108,7 @@ public class combat : MonoBehaviour {
 			if(我方.GetComponent<zhandoushuxing> ().HP >PlayerPrefs.GetInt ("maxhp2")){
 				我方.GetComponent<zhandoushuxing> ().HP = PlayerPrefs.GetInt ("maxhp2");
 			}
+			PlayerPrefs.SetInt ("hp", 我方.GetComponent<zhandoushuxing> ().HP);
 			PlayerPrefs.SetString ("tishiwenzi", "你服用了百草丹，感觉气血稳定了下来");
 		} else {
 			PlayerPrefs.SetString ("tishiwenzi", "你没有足够的百草丹[中品]");
@@ -118,6 +123,7 @@ public class combat : MonoBehaviour {
 			if(我方.GetComponent<zhandoushuxing> ().HP >PlayerPrefs.GetInt ("maxhp2")){
 				我方.GetComponent<zhandoushuxing> ().HP = PlayerPrefs.GetInt ("maxhp2");
 			}
+			PlayerPrefs.SetInt ("hp", 我方.GetComponent<zhandoushuxing> ().HP);
 			PlayerPrefs.SetString ("tishiwenzi", "你服用了百草丹，感觉气血稳定了下来");
 		} else {
 			PlayerPrefs.SetString ("tishiwenzi", "你没有足够的百草丹[上品]");
@@ -207,6 +213,7 @@ public class combat : MonoBehaviour {
 			me.AddInt("neili",-neng);
 			sonder+=neng;
 		}
+		wuhunCheck();
 		sonder += 武魂攻击;
 		sonder +=me.GetInt ("equipAtk");
 
@@ -216,8 +223,6 @@ public class combat : MonoBehaviour {
 			sonder+=me.GetInt("equipbaojidamage");
 			response="你在发招之时，若有感悟，下手比平时重了几分\n"+response;
 		}
-
-		wuhunCheck();
 
 		int wuhunTempInt=UnityEngine.Random.Range(0,3);
 		if(wuhunTempInt==0){
@@ -246,7 +251,7 @@ public class combat : MonoBehaviour {
 		int temp = hp2 *100/ maxHp2;//敌方血量的比例
 		response += diname+eff_status_msg (temp);//敌方伤势描述
 		refreshtiao();
-		for(int i=1;i<npcdes_dic.Count;i++){
+		for(int i=1;i<=npcdes_dic.Count;i++){
 			npcdesdic tempDict = npcdes_dic[i];
 			if(tempDict.name == diname){
 				if(tempDict.if_end==1){
@@ -268,14 +273,14 @@ public class combat : MonoBehaviour {
 				
 				战斗结束UI.SetActive (true);
 				怪物选择.GetComponent<selectmonster> ().allfalse ();
-
+				PlayerPrefs.SetString("tishiwenzi",response);
 
 				return; //守门结束后进行判断
 			}
 
 			Debug.LogError ("hp2 <= 0   end ");
 
-			response += "\n<color=#FFFFF>你击败了" + diname + "!!</color>\n\n";
+			response += "\n<color=#FFFFFF>你击败了" + diname + "!!</color>\n\n";
 			
 			战斗结束UI.SetActive (true);
 			怪物选择.GetComponent<selectmonster> ().allfalse ();
@@ -364,7 +369,7 @@ public class combat : MonoBehaviour {
 		Dictionary<int, npcdesdic> npcdes_dic=new Dictionary<int, npcdesdic>();
 		npcdes_dic=gameObject.GetComponent<InitXml>().get_npcdes_dic();
 		int ifend=0;
-		for(int i=1;i<npcdes_dic.Count;i++){
+		for(int i=1;i<=npcdes_dic.Count;i++){
 			npcdesdic tempDict = npcdes_dic[i];
 			if(tempDict.name == diname){
 				if(tempDict.if_end==1){
@@ -507,6 +512,7 @@ public class combat : MonoBehaviour {
 		Debug.LogError("最大我血=="+mymaxHp);
 		int temp = PlayerPrefs.GetInt("hp")*100/mymaxHp;
 		response += "你" + eff_status_msg (temp);
+		PlayerPrefs.SetString("tishiwenzi",response);
 		refreshtiao();
 		if (hp <= 0) {
 			IsFight = false;
@@ -570,14 +576,14 @@ public class combat : MonoBehaviour {
 		string mBLU = "<color=#0000FF>";
 		string mMAG = "<color=#2881ef>";
 		string mCYN = "<color=#2881ef>";
-		string mWHT = "<color=#FFFFF>";
+		string mWHT = "<color=#FFFFFF>";
 		string HIR = "<color=#bb6007>";
 		string HIG = "<color=#2f832d>";
 		string HIY = "<color=#bb6007>";
 		string HIB = "<color=#0000FF>";
 		string HIM = "<color=#FF00FF>";
 		string HIC = "<color=#2881ef>";
-		string HIW = "<color=#FFFFF>";
+		string HIW = "<color=#FFFFFF>";
 		string NOR = "</color>";
 
 		msg = msg.Replace ("HIR", HIR);

@@ -136,6 +136,13 @@ public class guanqialist : MonoBehaviour
                 return;
             }
 
+		//如果当前最大+2>本关，可以过去，否则不可以
+		Debug.LogError("最大完成关卡=="+me.GetInt("最大完成关卡")+"章");
+		if (zhangjieNum -  me.GetInt("最大完成关卡") > 1) {
+
+			PlayerPrefs.SetString ("tishiwenzi2", "你需要先完成第" + (zhangjieNum-1) + "章");
+			return;
+		}
             me.SetInt("最后进入关卡", zhangjieNum);
             //进入一个新章节之前，把当前时间记录下来，通关之后确定挂机时间
             int jishi = PlayerPrefs.GetInt("jishi");
@@ -146,13 +153,6 @@ public class guanqialist : MonoBehaviour
 		//添加前清理剧情
 		GameObject.Find ("信息滚动框").GetComponent<productsliderm> ().clearAll ();
         
-		//如果当前最大+2>本关，可以过去，否则不可以
-		Debug.LogError("最大完成关卡=="+me.GetInt("最大完成关卡")+"章");
-		if (zhangjieNum -  me.GetInt("最大完成关卡") > 1) {
-
-			PlayerPrefs.SetString ("tishiwenzi2", "你需要先完成第" + (zhangjieNum-1) + "章");
-			return;
-		}
         closeUI ();
         if (zhangjieNum == 1)
         {
@@ -442,7 +442,7 @@ public class guanqialist : MonoBehaviour
         if (cc.kill == 1)
         {
             showlog = "<color=#2f832d>你击败了" + cc.name + "</color>";
-            for (int i = 1; i < npcdes_dic.Count; i++)
+            for (int i = 1; i <= npcdes_dic.Count; i++)
             {
                 if (npcdes_dic[i].name == cc.name)
                 {

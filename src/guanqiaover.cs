@@ -129,7 +129,7 @@ public class guanqiaover : MonoBehaviour {
                 me.SetInt("中品灵石", num + 灵石);
                 awardresult = awardresult + 灵石 + "块中品灵石\n";
             }
-            else
+            else if (灵石 > 0)
             {
                 int num = PlayerPrefs.GetInt("下品灵石");
                 me.SetInt("下品灵石", num + 灵石);

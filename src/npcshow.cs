@@ -62,6 +62,7 @@ public class npcshow:MonoBehaviour {
 			 template =dic.des+"\n此人长得" + rongmao (sex, rongmaoIndex)+"\n";
 		}
 
+		npcdes.text = template;
 		if (dic.sex == 1) {
 			npcdes.text = template + "此人擅长的武功是" + dic.skillequip +"\n";
 		} else {

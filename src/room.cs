@@ -336,17 +336,17 @@ public class room : MonoBehaviour {
 				{
 					west=list[i-2];
 				}
-				if(list[i+1]=="go")
+				if(i+1<list.Count&&list[i+1]=="go")
 				{
 					east=list[i+2];
 				}
 				
 				Debug.LogError("dic.id=="+dic.id+"map_dic.Count=="+map_dic.Count);
-				if(map_dic[dic.id-1].mapList[i]=="go")
+				if(map_dic.ContainsKey(dic.id-1)&&map_dic[dic.id-1].mapList[i]=="go")
 				{
 					north=map_dic[dic.id-2].mapList[i];
 				}
-				if(map_dic[dic.id+1].mapList[i]=="go")
+				if(map_dic.ContainsKey(dic.id+1)&&map_dic[dic.id+1].mapList[i]=="go")
 				{
 					south=map_dic[dic.id+2].mapList[i];
 				}

@@ -50,6 +50,7 @@ public class shoumen : MonoBehaviour {
 		npcdes_dic = GameObject.Find ("Save").GetComponent<InitXml> ().get_npcdes_dic ();
 		int index = UnityEngine.Random.Range (1, 19);
 		房间描写.text = roomdes_dic [index].des;
+		房间名.text = roomdes_dic [index].Name;
 	}
 
 	void OnEnable () {

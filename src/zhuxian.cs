@@ -326,6 +326,11 @@ public class zhuxian : MonoBehaviour
             // The defeat prefix goes in front of the reward text, giving 你击败了, then the name, then
             // 你获得了50枚铜钱.
             awardmsg = "你击败了"+npcname + awardmsg;
+            me.AddInt("coin", awardcoin);
+            me.AddInt("exp", awardexp);
+            me.AddInt("qianneng", awardpot);
+            me.AddInt("下品灵石", awardsoul);
+            me.AddInt("兽核", awardprince);
 
 
             PlayerPrefs.SetString("tishiwenzi", awardmsg);

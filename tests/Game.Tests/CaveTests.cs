@@ -216,7 +216,9 @@ namespace Game.Tests
 				p.Do("click 守门 UIShow", "click 守门 OnClick");
 				Assert.Contains("npc守门/nameTx: 护院教头", p.Show("守门"));
 				Play.Set("最大完成关卡", 1);
+				Play.Set("equipAtk", 1000);
 				Beat(p, "click 守门 UIShow");
+				Assert.Contains("泼皮<color=#bb6007>受伤过重，已经有如风中残烛", p.Feed());
 				p.Do("click npc守门 OnClick", "click NPC信息 zhaoxiang", "wait 0.1");
 				Assert.Contains("泼皮:愿为仙长效犬马之劳!", p.Feed());
 				Assert.False(Play.Active("npc守门"));

@@ -151,12 +151,12 @@ namespace Game.Tests
 				Go(p, "west");
 				Talk(p);
 				Go(p, "east", "east");
-				int shouhe = Play.Int("兽核");
+				int shouhe = Play.Int("兽核"), coin = Play.Int("coin");
 				p.Do("click 房间/npc1 OnClick", "click NPC信息 fight", "wait 3.2");
 				Assert.True(On("战斗界面"));
 				string feed = p.Show("信息滚动框");
 				Assert.Matches("\\(Clone\\):   你[^\\n]*一招[^\\n]*泼皮[^\\n]*青蛇武魂对泼皮造成", feed);
-				Assert.Matches("\\(Clone\\):   泼皮[^\\n]*一招[^\\n]*你", feed);
+				Assert.Matches("\\(Clone\\):   泼皮[^\\n]*一招[^\\n]*你.*你<color=#\\w+>", feed);
 				Assert.StartsWith("气血:", Text("战斗界面/diTx"));
 				Assert.Equal("泼皮", Text("战斗界面/敌方名字"));
 				Play.Set("equipAtk", 1000);
@@ -165,6 +165,7 @@ namespace Game.Tests
 				Assert.Contains("你击败了泼皮!!", p.Show("信息滚动框"));
 				Assert.Equal("气血:0/60", Text("战斗界面/diTx"));
 				Assert.True(Play.Int("兽核") > shouhe);
+				Assert.Equal(coin + 30, Play.Int("coin"));
 				Assert.Equal("提示:击败山贼头目", Text("剧情提示/tx"));
 				p.Do("click 战斗界面 taopao");
 				Assert.False(On("战斗界面"));
@@ -185,7 +186,7 @@ namespace Game.Tests
 				Assert.Equal(1, Play.Int("最大完成关卡"));
 				Assert.Equal(1, Play.Int("关卡结束"));
 				Assert.Contains("关卡结束界面/奖励语句: 你获得了\\n500点经验\\n200点潜能\\n300铜板\\n10块下品灵石\\n5枚兽核", p.Show("关卡结束界面"));
-				Assert.Equal(exp + 500, Play.Int("exp"));
+				Assert.Equal(exp + 200 + 500, Play.Int("exp"));
 				p.Do("click 关卡结束界面 获取元宝");
 				Assert.Equal(yuanbao + 10, Play.Int("元宝"));
 				Assert.False(On("关卡结束界面/元宝按钮"));
@@ -291,7 +292,10 @@ namespace Game.Tests
 				p.Do("click 战斗界面 taopao");
 				Assert.False(On("战斗界面"));
 				Play.Set("hp", 200);
-				Win(p);
+				Play.Set("wuhun_lv", 3);
+				Play.Set("equipAtk", 40);
+				p.Do("click 房间/npc1 OnClick", "click NPC信息 fight", "wait 0.1");
+				Assert.True(On("战斗结束UI"));
 				Assert.False(On("战斗结束失败UI"));
 				Assert.Contains("你击败了老船夫!!", p.Show("信息滚动框"));
 				Player.Host.Stop();
@@ -311,12 +315,13 @@ namespace Game.Tests
 				int hp = Me().HP, neili = Play.Int("neili");
 				p.Do("click 战斗精灵 liaoshang", "wait 0.1");
 				Assert.Contains("你深吸了一口气", p.Show("信息滚动框"));
-				Assert.Equal(hp + 12, Me().HP);
+				Assert.Equal(Math.Min(hp + Play.Int("maxhp2") / 10, Play.Int("maxhp2")), Me().HP);
+				Assert.Equal(Me().HP, Play.Int("hp"));
 				Assert.Equal(neili - 2, Play.Int("neili"));
 				Play.Set("neili", 0);
 				p.Do("click 战斗精灵 liaoshang", "wait 0.1");
 				Assert.Contains("你的内力不足，无法回复气血", p.Show("信息滚动框"));
-				Assert.Equal(hp + 12, Me().HP);
+				Assert.Equal(Math.Min(hp + Play.Int("maxhp2") / 10, Play.Int("maxhp2")), Me().HP);
 				string[] pills = { "下品", "中品", "上品" };
 				string[] clicks = { "huifu", "huifu2", "huifu3" };
 				for (int i = 0; i < 3; i++)
@@ -329,6 +334,7 @@ namespace Game.Tests
 					p.Do("click 战斗精灵 " + clicks[i], "wait 0.1");
 					Assert.Equal(Math.Min(before + 50 * (1 << i), Play.Int("maxhp2")), Me().HP);
 					Assert.Equal(0, Play.Int("百草丹[" + pills[i] + "]"));
+					Assert.Equal(Me().HP, Play.Int("hp"));
 				}
 				Assert.Contains("你服用了百草丹，感觉气血稳定了下来", p.Show("信息滚动框"));
 				p.Do("click 战斗界面 taopao");
@@ -366,7 +372,8 @@ namespace Game.Tests
 				p.Guest();
 				Enter(p);
 				Go(p, "west");
-				p.Do("click 房间/npc2 OnClick");
+				p.Do("click 房间/npc1 OnClick", "click NPC信息 back", "click 房间/npc2 OnClick");
+				Assert.Contains("NPC信息/npcdes: 一只毛色金黄的小土狗", p.Show("NPC信息"));
 				Assert.True(On("NPC信息/动作按钮"));
 				Assert.False(On("NPC信息/切磋按钮"));
 				p.Do("click NPC信息 动作展示");
