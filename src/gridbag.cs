@@ -382,6 +382,7 @@ public class gridbag : MonoBehaviour
     public void LoadPerson()
     {
         string s = PlayerPrefs.GetString("mudsave");	// 读取数据
+        if (s.Length == 0) return;//还没有存档
         JsonData jd = JsonMapper.ToObject(s);		// 将字符串转化为实体类
         for (int i = 0; i < jd.Count; i++)
         {

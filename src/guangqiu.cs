@@ -18,7 +18,7 @@ public class guangqiu : MonoBehaviour {
     void OnAni()
     {
         Debug.LogError("OnAni ... is here");
-        if (i == 13)
+        if (i == ani.Length)
             i = 0;
         transform.GetComponent<Renderer>().material.mainTexture = ani[i];        
         i++;

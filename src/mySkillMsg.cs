@@ -32,8 +32,8 @@ public class mySkillMsg : MonoBehaviour {
                         skillAllName = skillAllName + "      ";
                     }
                 }
+                Inum = Inum + 1;
             }
-            Inum = Inum + 1;
         }
 
         skillDes.text = skillAllName;

@@ -77,8 +77,8 @@ public class showskill : MonoBehaviour {
 			Debug.LogError("name =="+skillname);
 			int mylevel = PlayerPrefs.GetInt(skillname);
 			
-			if (mylevel>0&&!myskilldic.ContainsKey(skillname)) {
-				myskilldic.Add(skillname,mylevel);
+			if (mylevel>0) {
+				myskilldic[skillname]=mylevel;
 				
 			}
 			

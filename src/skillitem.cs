@@ -12,7 +12,7 @@ public class skillitem : MonoBehaviour {
         Debug.LogError(name + "  pinzhi ==" + pinzhi);
         if (pinzhi <= 1)
         {
-            skillDes.text  = "<color=#FFFFF>" + name + "</color>";
+            skillDes.text  = "<color=#FFFFFF>" + name + "</color>";
         }
         if (pinzhi == 2)
         {

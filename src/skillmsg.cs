@@ -88,7 +88,7 @@ public class skillmsg : MonoBehaviour {
         string BLU = "<color=#0000FF>";
         string MAG = "<color=#2881ef>";
         string CYN = "<color=#2881ef>";
-        string WHT = "<color=#FFFFF>";
+        string WHT = "<color=#FFFFFF>";
 
 
         string HIR = "<color=#bb6007>";
@@ -97,7 +97,7 @@ public class skillmsg : MonoBehaviour {
         string HIB = "<color=#0000FF>";
         string HIM = "<color=#FF00FF>";
         string HIC = "<color=#2881ef>";
-        string HIW = "<color=#FFFFF>";
+        string HIW = "<color=#FFFFFF>";
 
         string NOR = "</color>";
 

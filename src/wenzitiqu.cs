@@ -84,7 +84,7 @@ public class wenzitiqu : MonoBehaviour {
             {
                 tem = tem + ",";
             }
-            if(i>=numexit)
+            if(numexit>=0&&i>=numexit)
             {
                 break;
             }

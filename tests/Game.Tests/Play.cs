@@ -49,10 +49,10 @@ namespace Game.Tests
 			return this;
 		}
 
-		/// <summary>The exceptions logged, less the one a fresh game's empty bag gives in gridbag.LoadPerson.</summary>
+		/// <summary>The exceptions logged.</summary>
 		public List<string> Unexpected()
 		{
-			return Exceptions.FindAll(e => !e.Contains("gridbag.LoadPerson"));
+			return Exceptions;
 		}
 
 		/// <summary>The feed's lines as the screen shows them.</summary>

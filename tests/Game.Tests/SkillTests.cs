@@ -26,6 +26,9 @@ namespace Game.Tests
 				p.Do("click 我的技能信息框 equip");
 				Assert.Contains("[备]   2(0/5)", p.Show("技能1"));
 				Assert.Equal(1, Play.Int("百花错拳/bei"));
+				Play.Set("百花错拳", 9);
+				p.Do("click 我的技能 open");
+				Assert.Contains("我的技能/tx: 百花错拳   9", p.Show("我的技能"));
 				Assert.Empty(p.Unexpected());
 			}
 		}
@@ -52,7 +55,7 @@ namespace Game.Tests
 				Play.Set("青锋剑诀", 9);
 				p.Do("click 我的技能 open", "click 技能1 OnClick", "click 我的技能信息框 equip");
 				p.Do("click 技能2 OnClick", "click 我的技能信息框 equip");
-				Assert.Contains("skillDes: 青锋出鞘  燕回青峰\\n青霜满天", p.Show("我的技能信息框"));
+				Assert.Contains("skillDes: 青锋出鞘\\n燕回青峰  青霜满天\\n", p.Show("我的技能信息框"));
 				Assert.Contains("<color=#48b8e7>青锋剑诀</color><color=#2C4254FF>   [备]   3(0/7)</color>", p.Show("技能2"));
 				Assert.DoesNotContain("[备]", p.Show("技能1"));
 				Assert.Equal(0, Play.Int("百花错拳/bei"));
@@ -90,7 +93,7 @@ namespace Game.Tests
 				string skills = p.Show("NPC技能");
 				Assert.Contains("师父描述: 天乾道长可以传授给你的技能", skills);
 				Assert.Contains("skillDes: <color=#48b8e7>青锋剑诀</color>\nCanvas/NPC技能/Grid/技能条(Clone)/skillDes2: 60", skills);
-				Assert.Contains("百花错拳</color>\nCanvas/NPC技能/Grid/技能条(Clone)/skillDes2: 30", skills);
+				Assert.Contains("<color=#FFFFFF>百花错拳</color>\nCanvas/NPC技能/Grid/技能条(Clone)/skillDes2: 30", skills);
 				Play.Set("qianneng", 5);
 				p.Do("click NPC技能/Grid/技能条(Clone) study 1", "wait 0.1");
 				Assert.Equal(1, Play.Int("青锋剑诀"));
