@@ -473,7 +473,6 @@ public class combat : MonoBehaviour {
 
 
 
-		PlayerPrefs.SetString("tishiwenzi",response);
 
 		int sonder = 敌方.GetComponent<zhandoushuxing> ().getAtk() +UnityEngine.Random.Range(1,3);
 		sonder -= me.GetInt ("equipDef");
