@@ -103,7 +103,7 @@ public class dongfu : MonoBehaviour {
 			Debug.LogError("i=="+i+" npcstrlist.Count=="+npcstrlist.Count);
 			Debug.LogError("要创建的按钮是"+npcstrlist[i]+"此时I=="+i);
 
-			GameObject ob=Instantiate(xfnpc) as GameObject;
+			GameObject ob=Instantiate(xfnpc);
 			ob.transform.SetParent(grid.transform);
 
 			int id=findPinfeiID(npcstrlist[i]);

@@ -52,7 +52,7 @@ public class griditem : MonoBehaviour
             if (i < showlength)
             {
                 Debug.LogError("griditem i ==" + i);
-                string str = showkeylist[i] + "X" + me.GetInt("" + showkeylist[i]);
+                string str = showkeylist[i] + "X" + me.GetInt(showkeylist[i]);
                 itemlist[i].GetComponent<itemprefabShow>().setTx(str);
                 itemlist[i].SetActive(true);
             }

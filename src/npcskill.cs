@@ -73,7 +73,7 @@ public class npcskill:MonoBehaviour {
 			skillInfo += "  ";
 			skillInfo += skilll.Value;
 
-			GameObject obj = Instantiate(itemSKill) as GameObject; 
+			GameObject obj = Instantiate(itemSKill); 
 			obj.transform.SetParent(Grid.transform);
 			obj.transform.localScale=new Vector2(1, 1);
 			int pinzhi = getpinzhi (skilll.Key);

@@ -17,7 +17,7 @@ public class paihangbang : MonoBehaviour {
 	public void createBanners(){
 
 		for (int i = 0; i < 4; i++) {
-			GameObject obj = Instantiate(userBanner) as GameObject; 
+			GameObject obj = Instantiate(userBanner); 
 			obj.transform.SetParent(grid.transform);
 			obj.GetComponent<userbanner> ().show ("名字" + Random.Range (1, 99), Random.Range (1, 99));
 			userBannerList.Add (obj);

@@ -62,7 +62,7 @@ public class productsliderm : MonoBehaviour {
 	/// </summary>
 	/// <param name="textMsg">Text message.</param>
 	public   void createDanMuEntity(string textMsg){
-			texts = Instantiate(Textslidermessage) as GameObject;  
+			texts = Instantiate(Textslidermessage);  
 		if(texts!=null){		
 			texts.transform.SetParent(Textslidermessage_parents.transform);
 			texts.transform.localScale=new Vector3(1,1,1);

@@ -27,10 +27,10 @@ public class shipei : MonoBehaviour {
 		
 		if (curMatchFactor == 0) {
 			
-			cs.matchWidthOrHeight = (float)1;
+			cs.matchWidthOrHeight = 1f;
 			
 		} else {
-			cs.matchWidthOrHeight = (float)0;
+			cs.matchWidthOrHeight = 0f;
 			
 		}
 

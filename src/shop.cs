@@ -84,7 +84,7 @@ public class shop : MonoBehaviour {
 		
 		for (int i = 0; i < itemNamesList.Count; i++) {
 			
-			GameObject tempGO = (GameObject)Instantiate (商品ITEM);
+			GameObject tempGO = Instantiate (商品ITEM);
 			tempGO.transform.SetParent (商城列表.transform);
 			
 			tempGO.transform.localScale = new Vector2(1f,1f);

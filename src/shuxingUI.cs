@@ -43,7 +43,7 @@ public class shuxingUI : MonoBehaviour
 
 
         neiliTx.text = "内力:" + PlayerPrefs.GetInt("neili") +"/"+ PlayerPrefs.GetInt("maxneili");
-        qixueTx.text = "气血:" + ((int)PlayerPrefs.GetInt("hp")) +"/"+(int)PlayerPrefs.GetInt("maxhp");
+        qixueTx.text = "气血:" + PlayerPrefs.GetInt("hp") +"/"+ PlayerPrefs.GetInt("maxhp");
         lingqiTx.text = "灵气:" + PlayerPrefs.GetInt("lingqi");
         
         if (me.GetInt("autodazuo") == 0)

@@ -14,7 +14,7 @@ public class tanchu : MonoBehaviour {
         {
             string resultTxt = PlayerPrefs.GetString("tishiwenzi2");
             PlayerPrefs.DeleteKey("tishiwenzi2");
-            GameObject h = (GameObject)Instantiate(弹出文字);
+            GameObject h = Instantiate(弹出文字);
             h.transform.SetParent(transform);
             h.transform.localPosition = new Vector2(0, 0);
             h.transform.localScale = new Vector2(1, 1);
