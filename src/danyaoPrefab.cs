@@ -46,7 +46,6 @@ public class danyaoPrefab : MonoBehaviour {
 			int addqn=0;
 			int addexp=0;
 			int addmaxhp=0;
-			int addmaxneili=0;
 			msg.des("你服下一枚"+danName);
 			me.AddInt(danName,-1);
 			if(danName==danyaoList[0])

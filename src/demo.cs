@@ -183,7 +183,6 @@ public class demo : MonoBehaviour {
     /// 保存数据
     /// </summary>
     public void InsertData() {
-        MyGameTable gameTable;
 
     }
     /// <summary>

@@ -260,8 +260,7 @@ public class equipshow : MonoBehaviour {
     {
         Dictionary<string, int> dic = ItemOb.GetComponent<itemimage>().myDic;
         string item = string.Empty;
-        item += string.Empty;
-        item = item + ItemOb.GetComponent<itemimage>().tx.text +string.Empty;
+        item = item + ItemOb.GetComponent<itemimage>().tx.text;
 		item = item + "[Lv." + dic["lv"] + "]\n";
 		item = item + "品阶:" + dic["stage"] + "\n";
         // Stats at zero or below are left out of the text.

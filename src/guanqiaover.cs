@@ -72,11 +72,6 @@ public class guanqiaover : MonoBehaviour {
     }
 	public void award()
 	{
-        int exp = 0;
-        int pot = 0;
-        int xiaopinlingshi = 0;
-        int coin = 0;
-        int shouhe = 0;
         Debug.LogError("award()" + Random.Range(1, 9999));
         string awardresult="你获得了\n";
         System.Collections.Generic.Dictionary<int, guanqiaawarddic> guanqiaaward_dic = new System.Collections.Generic.Dictionary<int, guanqiaawarddic>();//取出XML的值

@@ -9,8 +9,6 @@ public class lingcaoshuliang : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        int count = 0;
-        count = PlayerPrefs.GetInt("灵草");
-        灵草数量显示.text = "灵草数量:" + count;
+        灵草数量显示.text = "灵草数量:" + PlayerPrefs.GetInt("灵草");
     }
 }

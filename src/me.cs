@@ -28,28 +28,22 @@ public static class me {
     }
     public static void AddInt(string name, int num) {
         Debug.LogError("AddInt" + name + "  " + num);
-        int temp = me.GetInt(name);
-        int temp2 = temp + num;
-        me.SetInt(name,temp2);
+        me.SetInt(name, me.GetInt(name) + num);
     }
     public static int GetInt(string name) {
-        int num = 0;
-        num = PlayerPrefs.GetInt(name);
-        return num;
+        return PlayerPrefs.GetInt(name);
     }
 
     public static void SetString(string name, string arg) {
         PlayerPrefs.SetString(name, arg);
     }
     public static string GetString(string name) {
-        string str = PlayerPrefs.GetString(name);
-        return str;
+        return PlayerPrefs.GetString(name);
     }
     public static void SetFloat(string name, float arg) {
         PlayerPrefs.SetFloat(name, arg);
     }
     public static float GetFloat(string name) {
-        float str = PlayerPrefs.GetFloat(name);
-        return str;
+        return PlayerPrefs.GetFloat(name);
     }
 }

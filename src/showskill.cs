@@ -104,9 +104,7 @@ public class showskill : MonoBehaviour {
 
 			myskillob.GetComponent<mySkillItem>().setSkillName(pair.Key);
 			myskillob.GetComponent<mySkillItem>().setSkillLevel(pair.Value);
-			int pzz = getpinzhi(pair.Key);
-
-			myskillob.GetComponent<mySkillItem>().pinzhi=pzz;
+			myskillob.GetComponent<mySkillItem>().pinzhi=getpinzhi(pair.Key);
 			myskillob.GetComponent<mySkillItem>().show();
 			myskillob.transform.SetParent(grid.transform);
 			myskillob.transform.localScale = new Vector2(1f,1f);

@@ -17,7 +17,6 @@ public class skillmsg : MonoBehaviour {
         Dictionary<int, dantiandic> dantian_dic = new Dictionary<int, dantiandic>();
 
         Debug.LogError("study ...技能信息框" + Random.Range(1, 8988));
-        int bestlevel = 1;
         GameObject Save = GameObject.Find("Save");
         dantian_dic = Save.GetComponent<InitXml>().get_dantian_dic();
         int mydantianID = 0;
@@ -60,7 +59,6 @@ public class skillmsg : MonoBehaviour {
         }
         int qiannengNum = 0;
         int skillLv = PlayerPrefs.GetInt(skillName);
-        double a = 0.5;
         float lvl = Mathf.Pow(skillLv, 0.5f);
         int lvlnum = (int)lvl;
         qiannengNum = (lvlnum + 1) * (lvlnum + 1);
@@ -75,9 +73,7 @@ public class skillmsg : MonoBehaviour {
 
         Debug.LogError("<color=#2f832d>你学习了" + num + "次" + skillName+"</color>");
         GameObject.Find("人物属性").GetComponent<shuxing>().improveSkill(skillName, num);
-        int cccc = PlayerPrefs.GetInt("qianneng") - qiannengNum * num;
-
-        me.SetInt("qianneng", cccc);
+        me.SetInt("qianneng", PlayerPrefs.GetInt("qianneng") - qiannengNum * num);
     }
 
     public string GiveColor(string msg)
