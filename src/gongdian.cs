@@ -39,35 +39,35 @@ public class gongdian : MonoBehaviour {
         GetComponent<UIFadeTest>().UIHide();
     }
     public void show() {
-        int pinfeiId = 0;
+        int npcId = 0;
         xingzhicheck();
         string gongnv = PlayerPrefs.GetString("翻牌子宫女");
         rongmao.text = "她就是" + gongnv;
         gongnvname.text = gongnv;
-        string den = string.Empty;
+        string des = string.Empty;
         for(int i = 1; i <= npcdes_dic.Count; i++) {
             if(npcdes_dic[i].name == gongnv) {
-                den = npcdes_dic[i].des;
-                pinfeiId = npcdes_dic[i].id;
+                des = npcdes_dic[i].des;
+                npcId = npcdes_dic[i].id;
                 break;
             }
         }
 
-        int _pinfeiId = 0;
+        int pinfeiId = 0;
         for(int i = 1; i <= pinfei_dic.Count; i++) {
             if(pinfei_dic[i].name == gongnv) {
-                _pinfeiId = pinfei_dic[i].id;
+                pinfeiId = pinfei_dic[i].id;
                 break;
             }
         }
-        Debug.LogError("meinvImage s pinfeiId ==" + _pinfeiId);
-        loadImage(meinvImage,_pinfeiId);
+        Debug.LogError("meinvImage s pinfeiId ==" + pinfeiId);
+        loadImage(meinvImage,pinfeiId);
 
         string zhiweiName = "美女等级" + "/" + gongnv;
         int meinvLv = me.GetInt(zhiweiName);
 
-        den = den + "她当前品级是" + zhiwei[meinvLv];
-        rongmao.text = den;
+        des = des + "她当前品级是" + zhiwei[meinvLv];
+        rongmao.text = des;
         gdnpc.GetComponent<gongdiannpc>().setName(gongnv);
         RoomDes();
     }

@@ -18,20 +18,20 @@ public class liaoshang : MonoBehaviour {
         
     }
     public void dazuo() {
-        string temp = string.Empty;
+        string tishi = string.Empty;
         if (PlayerPrefs.GetInt("neili") >= PlayerPrefs.GetInt("maxneili")) {
-            temp = "内力已满，无需打坐！";
-            Debug.LogError(temp);
-            PlayerPrefs.SetString("tishiwenzi", temp);
+            tishi = "内力已满，无需打坐！";
+            Debug.LogError(tishi);
+            PlayerPrefs.SetString("tishiwenzi", tishi);
             return;
         }
         int neili = PlayerPrefs.GetInt("neili");
         int maxneili = PlayerPrefs.GetInt("maxneili");
         int addNeili = 1 + Random.Range(0, maxneili / 10);
         neili = neili + addNeili;
-        temp = temp + "你开始盘膝打坐,内力增加了"+ addNeili;
+        tishi = tishi + "你开始盘膝打坐,内力增加了"+ addNeili;
         me.SetInt("neili",neili);
-        PlayerPrefs.SetString("tishiwenzi", temp);
+        PlayerPrefs.SetString("tishiwenzi", tishi);
     }
 
     public void close() {

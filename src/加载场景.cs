@@ -28,10 +28,10 @@ public class 加载场景 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float a = loginui.GetComponent<Login>().async.progress;
-        Debug.LogError("progress=="+a);
-        GetComponent<Image>().fillAmount = a;
-        if (a >= 0.88f)
+        float progress = loginui.GetComponent<Login>().async.progress;
+        Debug.LogError("progress=="+progress);
+        GetComponent<Image>().fillAmount = progress;
+        if (progress >= 0.88f)
         {
             loginui.GetComponent<Login>().yibuover();
         }

@@ -18,15 +18,15 @@ public class 进度条 : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        float currentexp = PlayerPrefs.GetInt("neili");
-        float maxexp = PlayerPrefs.GetInt("maxneili");
+        float neili = PlayerPrefs.GetInt("neili");
+        float maxneili = PlayerPrefs.GetInt("maxneili");
         // A value above the maximum has the maximum subtracted once, so 150 of 100 shows as 50
         // percent.
-        if (currentexp > maxexp)
+        if (neili > maxneili)
         {
-            currentexp = currentexp-maxexp;
+            neili = neili-maxneili;
         }
-        temp = currentexp * 100f / maxexp;
+        temp = neili * 100f / maxneili;
 
         // Within one point of the target, or above it, num snaps to the target, so decreases are
         // immediate. Otherwise num rises by 10 points per second.
