@@ -319,45 +319,45 @@ public class combat : MonoBehaviour {
 
 		int awardRatio=UnityEngine.Random.Range(0,100);
 		if(awardRatio<20){
-			int temp2=1;
-			int temp3=1;
-			int temp1=3;
-			response+="<color=#2881ef>你获得了兽核x"+temp3+",灵石x"+temp2+",灵草x"+temp1+"</color>";
-			me.AddInt("下品灵石",temp2);
-			me.AddInt("兽核",temp3);
-			me.AddInt("灵草",temp1);
+			int lingshi=1;
+			int shouhe=1;
+			int lingcao=3;
+			response+="<color=#2881ef>你获得了兽核x"+shouhe+",灵石x"+lingshi+",灵草x"+lingcao+"</color>";
+			me.AddInt("下品灵石",lingshi);
+			me.AddInt("兽核",shouhe);
+			me.AddInt("灵草",lingcao);
 		}else if(awardRatio<40){
-			int temp2=2;
-			int temp3=2;
-			int temp1=4;
-			response+="<color=#2881ef>你获得了兽核x"+temp3+",灵石x"+temp2+",灵草x"+temp1+"</color>";
-			me.AddInt("下品灵石",temp2);
-			me.AddInt("兽核",temp3);
-			me.AddInt("灵草",temp1);
+			int lingshi=2;
+			int shouhe=2;
+			int lingcao=4;
+			response+="<color=#2881ef>你获得了兽核x"+shouhe+",灵石x"+lingshi+",灵草x"+lingcao+"</color>";
+			me.AddInt("下品灵石",lingshi);
+			me.AddInt("兽核",shouhe);
+			me.AddInt("灵草",lingcao);
 		}else if(awardRatio<60){
-			int temp2=2;
-			int temp3=3;
-			int temp1=4;
-			response+="<color=#2881ef>你获得了兽核x"+temp3+",灵石x"+temp2+",灵草x"+temp1+"</color>";
-			me.AddInt("下品灵石",temp2);
-			me.AddInt("兽核",temp3);
-			me.AddInt("灵草",temp1);
+			int lingshi=2;
+			int shouhe=3;
+			int lingcao=4;
+			response+="<color=#2881ef>你获得了兽核x"+shouhe+",灵石x"+lingshi+",灵草x"+lingcao+"</color>";
+			me.AddInt("下品灵石",lingshi);
+			me.AddInt("兽核",shouhe);
+			me.AddInt("灵草",lingcao);
 		}else if(awardRatio<80){
-			int temp2=3;
-			int temp3=4;
-			int temp1=4;
-			response+="<color=#2881ef>你获得了兽核x"+temp3+",灵石x"+temp2+",灵草x"+temp1+"</color>";
-			me.AddInt("下品灵石",temp2);
-			me.AddInt("兽核",temp3);
-			me.AddInt("灵草",temp1);
+			int lingshi=3;
+			int shouhe=4;
+			int lingcao=4;
+			response+="<color=#2881ef>你获得了兽核x"+shouhe+",灵石x"+lingshi+",灵草x"+lingcao+"</color>";
+			me.AddInt("下品灵石",lingshi);
+			me.AddInt("兽核",shouhe);
+			me.AddInt("灵草",lingcao);
 		}else if(awardRatio<100){
-			int temp2=5;
-			int temp3=5;
-			int temp1=5;
-			response+="<color=#2881ef>你获得了兽核x"+temp3+",灵石x"+temp2+",灵草x"+temp1+"</color>";
-			me.AddInt("下品灵石",temp2);
-			me.AddInt("兽核",temp3);
-			me.AddInt("灵草",temp1);
+			int lingshi=5;
+			int shouhe=5;
+			int lingcao=5;
+			response+="<color=#2881ef>你获得了兽核x"+shouhe+",灵石x"+lingshi+",灵草x"+lingcao+"</color>";
+			me.AddInt("下品灵石",lingshi);
+			me.AddInt("兽核",shouhe);
+			me.AddInt("灵草",lingcao);
 		}
 
 		response+="\n\n\n";
@@ -608,7 +608,6 @@ public class combat : MonoBehaviour {
 
 	private int skillmsg(string skillName){//把找到的技能ID返回
 		string response=string.Empty;
-		int temp = 1;
 
 
 
@@ -630,9 +629,7 @@ public class combat : MonoBehaviour {
 
 
 	private string damage_Type(string skillName){//所有skillName相同的放在一起，找到类型
-		string response=string.Empty;
 		List<int> myskillList=new List<int>();
-		int temp = 1;
 	for (int i = 1; i <= skill_dic.Count; i++) {
 			Debug.LogError(skill_dic [i].name+"|"+skillName);
 			if (skill_dic [i].name == skillName)  {
@@ -641,10 +638,8 @@ public class combat : MonoBehaviour {
 		}
 		Debug.LogError("myskillList.Count=="+myskillList.Count);
 		int tempIndex=UnityEngine.Random.Range(0,myskillList.Count);
-		int TT=myskillList[tempIndex];
-		response = skill_dic[TT].damage_type;
-
-		return response;
+		int idTemp=myskillList[tempIndex];
+		return skill_dic[idTemp].damage_type;
 	}
 
 
@@ -701,12 +696,9 @@ public class combat : MonoBehaviour {
 
 
 	public string buwei(){
-		string response=string.Empty;
 		List<string> buweiList=new List<string>(){"头部","颈部","胸口","后心","左肩","右肩","左臂","右臂","左手","右手","腰间","小腹","左腿","右腿","左脚","右脚"};
 		int tempbuwei = UnityEngine.Random.Range (0, buweiList.Count);
-		response = buweiList[tempbuwei];
-
-		return response;
+		return buweiList[tempbuwei];
 	}
 
 	private string eff_status_msg(int ratio) {//自己对对方的伤害伤势描述
@@ -869,14 +861,12 @@ private string damage_msg(int damage, string type) {
 	}
 
 	private int do_attack(object player, object victim, object weapon, int attack_type) {//告诉战斗结果信息
-		string i;
 		string l;
 		string n;
 		int ap;
 		int dp;
 
-		i="unarmed";
-		ap = skill_power(player, i, 1);
+		ap = skill_power(player, "unarmed", 1);
 		dp = skill_power(victim, "dodge", 2);
 		if( dp < 1 ) dp = 1;
 

@@ -172,16 +172,14 @@ public class dongfu : MonoBehaviour {
 		string strname=pinfei_dic[thisNum].name;
 		me.SetInt("美女等级/"+strname,1);
 
-		string abc=xuanliudes(strname);
-
-		useheimu(abc);
+		useheimu(xuanliudes(strname));
 
 		pagchange();
 	}
 
 	public string xuanliudes(string arg)
 	{
-		string strabc=string.Empty;
+		string des=string.Empty;
 		List<String> randNameList=new List<string>{"付凯文","文溪","白莎莎",
 			"倪彩","顾小艾","赵婉晴",
 			"吴冰冰","徐佳喆","范玉婷",
@@ -207,25 +205,25 @@ public class dongfu : MonoBehaviour {
 			}
 		}
 
-		strabc+="仙童：此良辰美景，我仙君在此选秀\n\n";
-		strabc+="（等待选秀的秀女们鱼贯而入排成一行）\n\n";
-		strabc+="仙童：请"+randName1+"面见仙君\n";
-		strabc+=randName1+":小女"+randName1+"面面见仙君,愿仙君千秋万代，一统天下\n";
-		strabc+="你端详此女过于消瘦道:今儿风这么大，她站着应该很费劲吧\n";
-		strabc+="仙童：撂牌子，赐花\n\n";
-		strabc+="仙童：请"+randName2+"面见仙君\n";
-		strabc+=randName2+":小女"+randName2+",愿仙君福寿安康\n";
-		strabc+="你端详此女不是很白皙道:今儿风这么大，是被吹黑了吗\n";
-		strabc+="仙童：是啊，脸上还有斑呢,撂牌子，赐花\n\n";
-		strabc+="仙童：请"+randName3+"面见仙君\n";
-		strabc+=randName3+":小女"+randName3+",愿仙君早成正果\n";
-		strabc+="你道：本仙君现在难道不是正果吗？\n";
-		strabc+="仙童：还果啊果的，不知道仙君不喜欢水果吗,撂牌子，赐花\n\n";
-		strabc+="仙童：请"+arg+"面见仙君\n";
-		strabc+="(此时走来一个妙龄女子，真是三宫粉黛无颜色，三千宠爱在一身)\n";
-		strabc+="(你赶忙咳嗽一声，会心一笑，朝仙童使了个眼神)";
-		strabc+="仙童:"+arg+"深得仙君欣赏，留牌子，赐香囊！";
-		return strabc;
+		des+="仙童：此良辰美景，我仙君在此选秀\n\n";
+		des+="（等待选秀的秀女们鱼贯而入排成一行）\n\n";
+		des+="仙童：请"+randName1+"面见仙君\n";
+		des+=randName1+":小女"+randName1+"面面见仙君,愿仙君千秋万代，一统天下\n";
+		des+="你端详此女过于消瘦道:今儿风这么大，她站着应该很费劲吧\n";
+		des+="仙童：撂牌子，赐花\n\n";
+		des+="仙童：请"+randName2+"面见仙君\n";
+		des+=randName2+":小女"+randName2+",愿仙君福寿安康\n";
+		des+="你端详此女不是很白皙道:今儿风这么大，是被吹黑了吗\n";
+		des+="仙童：是啊，脸上还有斑呢,撂牌子，赐花\n\n";
+		des+="仙童：请"+randName3+"面见仙君\n";
+		des+=randName3+":小女"+randName3+",愿仙君早成正果\n";
+		des+="你道：本仙君现在难道不是正果吗？\n";
+		des+="仙童：还果啊果的，不知道仙君不喜欢水果吗,撂牌子，赐花\n\n";
+		des+="仙童：请"+arg+"面见仙君\n";
+		des+="(此时走来一个妙龄女子，真是三宫粉黛无颜色，三千宠爱在一身)\n";
+		des+="(你赶忙咳嗽一声，会心一笑，朝仙童使了个眼神)";
+		des+="仙童:"+arg+"深得仙君欣赏，留牌子，赐香囊！";
+		return des;
 	}
 
 	public void setImagePinfei(int id)

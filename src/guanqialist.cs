@@ -55,14 +55,13 @@ public class guanqialist : MonoBehaviour
 	{
         guanqiaaward_dic = Save.GetComponent<InitXml>().get_guanqiaaward_dic();
 		npcdes_dic = Save.GetComponent<InitXml>().get_npcdes_dic();
-        guanqiaawarddic tmp4 = new guanqiaawarddic();
+        guanqiaawarddic award = new guanqiaawarddic();
         Debug.LogError("zhangjieNum=="+ zhangjieNum);
-        tmp4 = guanqiaaward_dic[zhangjieNum];
+        award = guanqiaaward_dic[zhangjieNum];
 		Debug.LogError("showzhangjie()...");
 
 
-		string tmp3 = "第" + zhangjieNum + "章";
-        zhangjie.text = tmp3;
+        zhangjie.text = "第" + zhangjieNum + "章";
 		zhuxian_dic = Save.GetComponent<InitXml>().get_zhuxian_dic();//取出XML的值
 		zhuxian_dic_idlist=new System.Collections.Generic.List<int>();
 		for(int n=1;n<=zhuxian_dic.Count;n++){
@@ -75,8 +74,8 @@ public class guanqialist : MonoBehaviour
 		放置 = false;
 		checkfangzhi ();
 		guanqiaaward_dic = Save.GetComponent<InitXml>().get_guanqiaaward_dic();//取出XML的值
-		zhangjieDes.text = tmp4.name;
-			zhangjieMonster.text = "" + tmp4.des;
+		zhangjieDes.text = award.name;
+			zhangjieMonster.text = "" + award.des;
 	}
 
 	public void openUI()
@@ -471,12 +470,12 @@ public class guanqialist : MonoBehaviour
 
             int dingjun_lingshi = guanqiaaward_dic[zhangjieNum].guanqia_lingshi;
             int dingjun_shouhe = guanqiaaward_dic[zhangjieNum].guanqia_shouhe;
-            string dingjun_xiaojilingshi = dingjun_coin + "枚铜钱";
+            string dingjun_xiaojicoin = dingjun_coin + "枚铜钱";
             string dingjun_xiaojiexp = dingjun_exp + "点经验";
             string dingjun_xiaojipot = dingjun_pot + "点潜能";
-            string dingjun_xiaojilingshi3 = dingjun_lingshi + "颗灵石";
-            string dingjun_xiaojilingshi2 = dingjun_shouhe + "枚兽核";
-            string result = dingjun_xiaojilingshi + dingjun_xiaojiexp+ dingjun_xiaojipot+ dingjun_xiaojilingshi3 +dingjun_xiaojilingshi2;
+            string dingjun_xiaojilingshi = dingjun_lingshi + "颗灵石";
+            string dingjun_xiaojishouhe = dingjun_shouhe + "枚兽核";
+            string result = dingjun_xiaojicoin + dingjun_xiaojiexp+ dingjun_xiaojipot+ dingjun_xiaojilingshi +dingjun_xiaojishouhe;
             showlog += "<color=#FFFF00>\n  你获得";
 
             me.AddInt("pot", dingjun_pot);
@@ -512,9 +511,9 @@ public class guanqialist : MonoBehaviour
                     showlog = showlog + dingjun_shouhe + "枚兽核,";
                     me.AddInt("兽核", dingjun_shouhe);
                 }
-                int tmwe = Random.Range(1, 3);
-                showlog = showlog + tmwe + "颗灵草,";
-                me.AddInt("灵草", tmwe);
+                int dingjun_lingcao = Random.Range(1, 3);
+                showlog = showlog + dingjun_lingcao + "颗灵草,";
+                me.AddInt("灵草", dingjun_lingcao);
             }
             showlog += gridbag.GetComponent<gridbag>().guanqiadrop();
             showlog += "</color>"; 

@@ -20,11 +20,10 @@ public class mySkillItem : MonoBehaviour {
         Debug.LogError(skillName + "...." + " show() " + "mySkillItem");
         this.skilllevel = PlayerPrefs.GetInt(skillName);
         //1 4 9 16
-        double temp = 1.0 / 2.0;
-        float sqtLevel = Mathf.Pow(skilllevel, (float)temp);
-        int SqrtLevelFloat = (int)sqtLevel;
-        int max = ((SqrtLevelFloat + 1) * (SqrtLevelFloat + 1)) - (SqrtLevelFloat * SqrtLevelFloat);
-        int now = skilllevel - (SqrtLevelFloat * SqrtLevelFloat);
+        float sqtLevel = Mathf.Pow(skilllevel, 0.5f);
+        int SqrtLevelInt = (int)sqtLevel;
+        int max = ((SqrtLevelInt + 1) * (SqrtLevelInt + 1)) - (SqrtLevelInt * SqrtLevelInt);
+        int now = skilllevel - (SqrtLevelInt * SqrtLevelInt);
         string colorTxt = string.Empty;
         if (pinzhi <= 1) {  //无
             colorTxt = "<color=#FFFFFF>" + skillName + "</color>";
@@ -42,16 +41,16 @@ public class mySkillItem : MonoBehaviour {
             colorTxt ="<color=#f1e800>" + skillName + "</color>";
         }
         if (skillName.Length == 3) {
-            skillTx.text = colorTxt + "<color=#2C4254FF>      " + SqrtLevelFloat + "(" +  now + "/" + max + ")</color>";
+            skillTx.text = colorTxt + "<color=#2C4254FF>      " + SqrtLevelInt + "(" +  now + "/" + max + ")</color>";
         }else {
-            skillTx.text = colorTxt + "<color=#2C4254FF>    " + SqrtLevelFloat + "(" + now + "/" + max + ")</color>";
+            skillTx.text = colorTxt + "<color=#2C4254FF>    " + SqrtLevelInt + "(" + now + "/" + max + ")</color>";
         }
         //备
         if (PlayerPrefs.GetInt(skillName + "/bei") > 0) {
             if (skillName.Length == 3) {
-                skillTx.text = colorTxt + "<color=#2C4254FF>       [备]   " + SqrtLevelFloat + "(" + now + "/" + max + ")</color>";
+                skillTx.text = colorTxt + "<color=#2C4254FF>       [备]   " + SqrtLevelInt + "(" + now + "/" + max + ")</color>";
             }else {
-                skillTx.text = colorTxt + "<color=#2C4254FF>   [备]   " + SqrtLevelFloat + "(" + now + "/" + max + ")</color>";
+                skillTx.text = colorTxt + "<color=#2C4254FF>   [备]   " + SqrtLevelInt + "(" + now + "/" + max + ")</color>";
             }
         }
     }

@@ -153,11 +153,11 @@ public class shuxing : MonoBehaviour
     /// <returns></returns>
     public int addjing(int num)
     {
-        int myHp = PlayerPrefs.GetInt("jing");
-        int newHp = myHp + num;
+        int jing = PlayerPrefs.GetInt("jing");
+        int newjing = jing + num;
        
-        me.SetInt("jing",newHp);
-        return newHp;
+        me.SetInt("jing",newjing);
+        return newjing;
     }
 
 
@@ -169,11 +169,11 @@ public class shuxing : MonoBehaviour
     /// <returns></returns>
     public int addmaxjing(int num)
     {
-        int myHp = PlayerPrefs.GetInt("maxjing");
-        int newHp = myHp + num;
+        int maxjing = PlayerPrefs.GetInt("maxjing");
+        int newmaxjing = maxjing + num;
         
-        me.SetInt("maxjing", newHp);
-        return newHp;
+        me.SetInt("maxjing", newmaxjing);
+        return newmaxjing;
     }
 
 
@@ -184,11 +184,11 @@ public class shuxing : MonoBehaviour
     /// <returns></returns>
     public int addneili(int num)
     {
-        int myHp = PlayerPrefs.GetInt("neili");
-        int newHp = myHp + num;
+        int neili = PlayerPrefs.GetInt("neili");
+        int newneili = neili + num;
        
-        me.SetInt("neili", newHp);
-        return newHp;
+        me.SetInt("neili", newneili);
+        return newneili;
     }
 
     /// <summary>
@@ -198,11 +198,11 @@ public class shuxing : MonoBehaviour
     /// <returns></returns>
     public int addmaxneili(int num)
     {
-        int myHp = PlayerPrefs.GetInt("maxneili");
-        int newHp = myHp + num;
+        int maxneili = PlayerPrefs.GetInt("maxneili");
+        int newmaxneili = maxneili + num;
         
-        me.SetInt("maxneili", newHp);
-        return newHp;
+        me.SetInt("maxneili", newmaxneili);
+        return newmaxneili;
     }
 
 
@@ -227,12 +227,12 @@ public class shuxing : MonoBehaviour
     /// <returns></returns>
     public int addmaxhp(int num)
     {
-        int myHp = PlayerPrefs.GetInt("maxhp");
-        int newHp = myHp + num;
+        int maxhp = PlayerPrefs.GetInt("maxhp");
+        int newmaxhp = maxhp + num;
         
-        me.SetInt("maxhp", newHp);
+        me.SetInt("maxhp", newmaxhp);
         querydantian();
-        return newHp;
+        return newmaxhp;
     }
 
     /// <summary>
@@ -300,10 +300,10 @@ public class shuxing : MonoBehaviour
     public int addlingqi(int num)
     {
         int lingqi = PlayerPrefs.GetInt("lingqi");
-        int newqingqi = lingqi + num;
+        int newlingqi = lingqi + num;
        
-        me.SetInt("lingqi", newqingqi);
-        return newqingqi;
+        me.SetInt("lingqi", newlingqi);
+        return newlingqi;
     }
 
 
@@ -323,77 +323,64 @@ public class shuxing : MonoBehaviour
 
     public int getjing()
     {
-        int skillLv = PlayerPrefs.GetInt("jing");
-        return skillLv;
+        return PlayerPrefs.GetInt("jing");
     }
     public int getmaxjing()
     {
-        int skillLv = PlayerPrefs.GetInt("maxjing");
-        return skillLv;
+        return PlayerPrefs.GetInt("maxjing");
     }
 
     public int getneili()
     {
-        int skillLv = PlayerPrefs.GetInt("neili");
-        return skillLv;
+        return PlayerPrefs.GetInt("neili");
     }
 
     public int getmaxneili()
     {
-        int skillLv = PlayerPrefs.GetInt("maxneili");
-        return skillLv;
+        return PlayerPrefs.GetInt("maxneili");
     }
 
     public int gethp()
     {
-        int skillLv = PlayerPrefs.GetInt("hp");
-        return skillLv;
+        return PlayerPrefs.GetInt("hp");
     }
 
     public int getmaxhp()
     {
-        int skillLv = PlayerPrefs.GetInt("maxhp");
+        int maxhp = PlayerPrefs.GetInt("maxhp");
         int n = getmaxneili()/10;
-        me.SetInt("maxhp2", skillLv+n);
-        return skillLv + n;
+        me.SetInt("maxhp2", maxhp+n);
+        return maxhp + n;
     }
 
     public int getlevel()
     {
-        int skillLv = PlayerPrefs.GetInt("level");
-        return skillLv;
+        return PlayerPrefs.GetInt("level");
     }
 
     public int getexp()
     {
-        int skillLv = PlayerPrefs.GetInt("exp");
-        return skillLv;
+        return PlayerPrefs.GetInt("exp");
     }
 
     public int getcoin()
     {
-        int skillLv = PlayerPrefs.GetInt("coin");
-        return skillLv;
+        return PlayerPrefs.GetInt("coin");
     }
 
     public int getqianneng()
     {
-        int skillLv = PlayerPrefs.GetInt("qianneng");
-        return skillLv;
+        return PlayerPrefs.GetInt("qianneng");
     }
 
     public int getlingqi()
     {
-        int skillLv = 0;
-        skillLv = PlayerPrefs.GetInt("lingqi");
-        return skillLv;
+        return PlayerPrefs.GetInt("lingqi");
     }
 
     public int getlingshi(string arg)
     {
-        int skillLv = 0;
-        skillLv = PlayerPrefs.GetInt(arg);
-        return skillLv;
+        return PlayerPrefs.GetInt(arg);
     }
 
 

@@ -195,16 +195,16 @@ public class zhuxian : MonoBehaviour
             int awardexp = explist[index];
             int awardpot = potlist[index];
             int awardsoul = lingshilist[index];
-            int awardprince = shouhelist[index];
+            int awardshouhe = shouhelist[index];
             string awardcoinmsg = awardcoin + "枚铜钱";
             string awardexpmsg = awardexp + "点经验";
             string awardpotmsg = awardpot + "点潜能";
             string awardsoulmsg = awardsoul + "颗灵石";
-            string awardprincemsg = awardprince + "枚兽核";
+            string awardshouhemsg = awardshouhe + "枚兽核";
 
 
             string awardmsg = "";
-            if (awardcoin + awardexp + awardpot + awardsoul + awardprince > 0)
+            if (awardcoin + awardexp + awardpot + awardsoul + awardshouhe > 0)
                 awardmsg = "你获得了";
 
             if (awardcoin > 0)
@@ -215,8 +215,8 @@ public class zhuxian : MonoBehaviour
                 awardmsg = awardmsg + awardpotmsg;
             if (awardsoul > 0)
                 awardmsg = awardmsg + awardsoulmsg;
-            if (awardprince > 0)
-                awardmsg = awardmsg + awardprincemsg;
+            if (awardshouhe > 0)
+                awardmsg = awardmsg + awardshouhemsg;
         
 
             Debug.LogError("awardmsg=="+awardmsg);
@@ -250,9 +250,6 @@ public class zhuxian : MonoBehaviour
     public string zhuxiandes()
     {
         Debug.LogError("zhuxian zhuxiandes() 开始了");
-        for (int i = 0; i < npclist.Count; i++)
-        {
-        }
         // Kill flag 1 gives 提示:击败 plus the NPC name, and any other value gives 提示:对话 plus the
         // name.
         int index = me.GetInt("主线");
@@ -290,20 +287,20 @@ public class zhuxian : MonoBehaviour
             int awardexp = explist[index];
             int awardpot = potlist[index];
             int awardsoul = lingshilist[index];
-            int awardprince = shouhelist[index];
+            int awardshouhe = shouhelist[index];
         
             string awardcoinmsg = awardcoin + "枚铜钱";
             string awardexpmsg = awardexp + "点经验";
             string awardpotmsg = awardpot + "点潜能";
             string awardsoulmsg = awardsoul + "颗灵石";
-            string awardprincemsg = awardprince + "枚兽核";
+            string awardshouhemsg = awardshouhe + "枚兽核";
 
 
             // Parts appear in coin, exp, pot, lingshi, shouhe order, and zero amounts are dropped.
             // For example, coin 50 and pot 10 with the rest zero gives 你获得了50枚铜钱10点潜能, and all
             // zero leaves the text empty.
             string awardmsg = "";
-            if (awardcoin + awardexp + awardpot + awardsoul + awardprince > 0)
+            if (awardcoin + awardexp + awardpot + awardsoul + awardshouhe > 0)
                 awardmsg = "你获得了";
 
             if (awardcoin > 0)
@@ -314,8 +311,8 @@ public class zhuxian : MonoBehaviour
                 awardmsg = awardmsg + awardpotmsg;
             if (awardsoul > 0)
                 awardmsg = awardmsg + awardsoulmsg;
-            if (awardprince > 0)
-                awardmsg = awardmsg + awardprincemsg;
+            if (awardshouhe > 0)
+                awardmsg = awardmsg + awardshouhemsg;
 
 
 
@@ -330,7 +327,7 @@ public class zhuxian : MonoBehaviour
             me.AddInt("exp", awardexp);
             me.AddInt("qianneng", awardpot);
             me.AddInt("下品灵石", awardsoul);
-            me.AddInt("兽核", awardprince);
+            me.AddInt("兽核", awardshouhe);
 
 
             PlayerPrefs.SetString("tishiwenzi", awardmsg);
