@@ -140,8 +140,8 @@ namespace Player
 			GameObject award = Node("关卡结束界面", canvas, false, typeof(guanqiaover));
 			Label("奖励语句", award);
 			Node("元宝按钮", award);
-			guanqiaover go = C<guanqiaover>(award);
-			go.NPC信息UI = npcPanel; go.房间信息UI = roomPanel; go.战斗精灵UI = fight;
+			guanqiaover gq = C<guanqiaover>(award);
+			gq.NPC信息UI = npcPanel; gq.房间信息UI = roomPanel; gq.战斗精灵UI = fight;
 
 			// The black screen for actions, story and decrees.
 			GameObject screen = Node("屏幕", canvas, false);
@@ -305,7 +305,7 @@ namespace Player
 			C<guanqialist>(world).gridbag = grid;
 			C<guanqialist>(world).roomOb = roomPanel;
 			C<guanqialist>(world).chekctx = yuanbao;
-			go.gridbag = grid;
+			gq.gridbag = grid;
 			ns.房间 = roomPanel;
 			cb.房间 = roomPanel;
 			cb.角色控制器 = figures;
