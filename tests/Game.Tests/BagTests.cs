@@ -32,7 +32,7 @@ namespace Game.Tests
 				Assert.Contains("装备6/tx: 无", p.Show("背包"));
 				Assert.True(Play.Active("装备详情/装备按钮"));
 				Assert.Equal(0, Play.Int("equipAtk"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -52,7 +52,7 @@ namespace Game.Tests
 				Assert.Contains("item0/", grid);
 				Assert.Contains("item2/", grid);
 				Assert.DoesNotContain("item1/", grid);
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -72,7 +72,7 @@ namespace Game.Tests
 				Play.Set("蓝玉石", 1);
 				p.Do("click 材料 close", "click 材料 open");
 				Assert.Contains("材料条(Clone)/tx: 蓝玉石X1", p.Show("材料"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -100,7 +100,7 @@ namespace Game.Tests
 				Assert.Contains("该装备已升到满级!", p.Show("弹出层"));
 				Assert.Contains("[Lv.10]", p.Show("装备详情"));
 				Assert.Equal(25, Play.Int("白玉石"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -121,7 +121,7 @@ namespace Game.Tests
 				Assert.Equal(5, Play.Int("equipdidang"));
 				Assert.Equal(8, Play.Int("equipbaojilv"));
 				Assert.Equal(30, Play.Int("equipbaojidamage"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -142,7 +142,7 @@ namespace Game.Tests
 				for (int i = 0; i < 82; i++) p.Do("click gridbag createItem 2");
 				Assert.Equal(81, Items());
 				Assert.Contains("包裹已满,无法获得装备!", p.Show("信息滚动框"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 

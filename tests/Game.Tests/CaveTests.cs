@@ -63,7 +63,7 @@ namespace Game.Tests
 				p.Do("click 洞府 closeUI");
 				Assert.False(Play.Active("洞府"));
 				Assert.Equal(6, Play.Int("yindao"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -101,7 +101,7 @@ namespace Game.Tests
 				page = p.Show("fanpaiziui");
 				Assert.Equal(6, Regex.Matches(page, "npcName").Count);
 				Assert.DoesNotContain("白玉蝉", page);
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -130,7 +130,7 @@ namespace Game.Tests
 				Assert.Equal(10, Play.Int("美女等级/柳青青"));
 				Assert.Contains("着即册封柳青青为仙后", Screen(p));
 				Assert.Contains("柳青青已经位及仙后，无需晋升", p.Feed());
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -180,7 +180,7 @@ namespace Game.Tests
 				Assert.True(warmer > 0 && grievances > 0);
 				Assert.Contains("促膝长谈", p.Feed());
 				Assert.Contains("不想被欺负了", p.Feed());
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -202,7 +202,7 @@ namespace Game.Tests
 				Assert.False(Play.Active("守门"));
 				Assert.False(Play.Active("战斗界面"));
 				Assert.Contains("柳青青对你的好感度增加了20", p.Feed());
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -223,7 +223,7 @@ namespace Game.Tests
 				Assert.Contains("泼皮:愿为仙长效犬马之劳!", p.Feed());
 				Assert.False(Play.Active("npc守门"));
 				Assert.Equal("", PlayerPrefs.GetString("守门击败"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -239,7 +239,7 @@ namespace Game.Tests
 				Assert.False(Play.Active("土匪"));
 				Assert.False(Play.Active("NPC信息"));
 				Assert.Contains("强盗从镖车里卸下一些物资", p.Feed());
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 			using (Play p = new Play())
 			{
@@ -251,7 +251,7 @@ namespace Game.Tests
 				Assert.Equal(1, Play.Int("灵草"));
 				Assert.False(Play.Active("土匪"));
 				Assert.Contains("你增加了1000经验,100潜能，你获得了1颗灵草", p.Feed());
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 	}

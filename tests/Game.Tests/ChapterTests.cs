@@ -10,7 +10,7 @@ namespace Game.Tests
 		static string Text(string path) { return Engine.Find(path, true).GetComponent<UnityEngine.UI.Text>().text; }
 		static zhandoushuxing Me() { return Engine.Find("战斗界面/我方", true).GetComponent<zhandoushuxing>(); }
 
-		static void Clean(Play p) { Assert.True(p.Unexpected().Count == 0, string.Join("\n", p.Unexpected())); }
+		static void Clean(Play p) { Assert.True(p.Exceptions.Count == 0, string.Join("\n", p.Exceptions)); }
 
 		static void Enter(Play p) { p.Do("click 江湖 openUI", "click 江湖 enter"); }
 		static void Go(Play p, params string[] dirs) { foreach (string d in dirs) p.Do("click 房间/" + d + "Ob OnClick"); }
@@ -38,7 +38,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J8_ChaptersAreBrowsedAndTheFirstIsEntered()
+		public void ChaptersAreBrowsedAndTheFirstIsEntered()
 		{
 			using (Play p = new Play())
 			{
@@ -53,7 +53,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J8_TheTrialEndsWhereSixDigitYuanbaoMeetFortyMinutes()
+		public void TheTrialEndsWhereSixDigitYuanbaoMeetFortyMinutes()
 		{
 			using (Play p = new Play())
 			{
@@ -67,7 +67,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J8_IdlePlayLogsTheStepsPaysAChapterForOneYuanbaoAndStops()
+		public void IdlePlayLogsTheStepsPaysAChapterForOneYuanbaoAndStops()
 		{
 			using (Play p = new Play())
 			{
@@ -100,7 +100,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J9_TheRoomShowsItsExitsAndAnExitMovesThere()
+		public void TheRoomShowsItsExitsAndAnExitMovesThere()
 		{
 			using (Play p = new Play())
 			{
@@ -122,7 +122,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J10_AnNpcPanelShowsItsDataAndTalkAdvancesTheStory()
+		public void AnNpcPanelShowsItsDataAndTalkAdvancesTheStory()
 		{
 			using (Play p = new Play())
 			{
@@ -141,7 +141,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J11_AFightRunsRoundsAndAWinAdvancesTheStory()
+		public void AFightRunsRoundsAndAWinAdvancesTheStory()
 		{
 			using (Play p = new Play())
 			{
@@ -174,7 +174,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J12_TheLastFoeEndsTheChapterWithItsAwardPaidOnce()
+		public void TheLastFoeEndsTheChapterWithItsAwardPaidOnce()
 		{
 			using (Play p = new Play())
 			{

@@ -22,7 +22,7 @@ namespace Game.Tests
 					"下品灵石:100块", "中品灵石:3块", "上品灵石:0块", "灵气:42", "dantianName: 金丹", "真气凝结成丹" })
 					Assert.Contains(t, s);
 				Assert.Equal(200, Play.Int("元宝"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -47,7 +47,7 @@ namespace Game.Tests
 				Assert.Equal(0, Play.Int("下品灵石"));
 				Assert.Equal(7 + 990, Play.Int("lingqi"));
 				Assert.Contains("你捏碎了所有下品灵石", p.Feed());
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -78,7 +78,7 @@ namespace Game.Tests
 				Play.Set("neili", 0);
 				p.Do("click 角色属性UI closeUI", "click 人物属性 dazuo", "wait 0.1");
 				Assert.Equal(0, Play.Int("neili"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -102,7 +102,7 @@ namespace Game.Tests
 				Assert.Equal(200, Play.Int("maxneili"));
 				Assert.InRange(Play.Int("neili"), 59, 62);
 				Assert.Equal(0, Play.Int("lingqi"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -131,7 +131,7 @@ namespace Game.Tests
 				p.Do("click 人物属性 autodazuocheck", "click 人物属性 autodazuocheck", "wait 0.1");
 				Assert.Contains("你取消了自动打坐", p.Feed());
 				Assert.Contains("dazuotxt: 打\\n坐", p.Show("人物属性"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -147,7 +147,7 @@ namespace Game.Tests
 				Play.Set("hp", 202);
 				p.Do("wait 3");
 				Assert.Equal(202, Play.Int("hp"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -177,7 +177,7 @@ namespace Game.Tests
 				Assert.Equal(0, Play.Int("lingqi"));
 				Assert.Equal(5, Play.Int("元宝"));
 				Play.Set("离线时间", Play.Int("离线时间") - 3600);
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 			using (Play p = new Play(folder))
 			{
@@ -203,7 +203,7 @@ namespace Game.Tests
 				Assert.InRange(Play.Int("qianneng"), 3, 5);
 				Assert.InRange(Play.Int("任务/砍柴"), now + 120, now + 121);
 				Assert.Contains("你开始做[砍柴]任务", p.Feed());
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -226,7 +226,7 @@ namespace Game.Tests
 				p.Do("click 任务条(Clone)#3 guaji", "wait 0.1");
 				Assert.Contains("经验达到3000才可以进行采药", p.Feed());
 				Assert.Null(Engine.Find("任务", true).GetComponent<job>().guajiItem);
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -252,7 +252,7 @@ namespace Game.Tests
 				Play.Set("任务/挑水", 0);
 				p.Do("wait 3");
 				Assert.Equal(exp, Play.Int("exp"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -266,7 +266,7 @@ namespace Game.Tests
 				p.Do("click kongli open", "click kongli add 1", "wait 0.1");
 				Assert.Equal(1, Play.Int("kongli"));
 				Assert.Contains("neiliNumTxt: 1", p.Show("kongli"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -289,7 +289,7 @@ namespace Game.Tests
 				Assert.Contains("neiliNumTxt: 0", p.Show("kongli"));
 				p.Do("click kongli back");
 				Assert.False(Engine.Find("kongli", true).activeSelf);
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -304,7 +304,7 @@ namespace Game.Tests
 				Assert.Equal(202, Play.Int("hp"));
 				Assert.Equal(20, Play.Int("neili"));
 				Assert.Contains("开始疗伤", p.Feed());
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -322,7 +322,7 @@ namespace Game.Tests
 				p.Do("click liaoshang dazuo", "wait 0.1");
 				Assert.InRange(Play.Int("neili"), 11, 12);
 				Assert.Contains("你开始盘膝打坐,内力增加了", p.Feed());
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -342,7 +342,7 @@ namespace Game.Tests
 				Play.Set("exp", 6000); Play.Set("元宝", 123456);
 				p.Do("wait 0.1");
 				Assert.Equal(1, Play.Int("mailei"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 

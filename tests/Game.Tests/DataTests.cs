@@ -34,7 +34,7 @@ namespace Game.Tests
 					Assert.NotEmpty(drops[c - 1]);
 					Assert.All(drops[c - 1], id => Assert.Equal(c, x.item_dic[id].color));
 				}
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 

@@ -39,7 +39,7 @@ namespace Game.Tests
 				p.Do("click 挡板 close", "wait 0.1");
 				Assert.Null(Live("屏幕"));
 				Assert.NotNull(Live("关卡结束界面"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -55,7 +55,7 @@ namespace Game.Tests
 				p.Do("wait 5");
 				Assert.True(mask.fillAmount < 0.1f);
 				Assert.NotNull(Live("遮罩/继续按钮"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -163,7 +163,7 @@ namespace Game.Tests
 				Assert.NotNull(Live("战斗结束失败UI"));
 				Assert.False(Body(shown[0]).enabled);
 				p.Do("click 战斗界面 taopao");
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -194,7 +194,7 @@ namespace Game.Tests
 				p.Do("click 江湖 openUI", "click 江湖 enter", "wait 1", "click 房间/eastOb OnClick");
 				Assert.Contains("房间/房间名称: 山道", p.Show("房间"));
 				Assert.Equal("脚步声", Music.lastOneShot.name);
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -222,7 +222,7 @@ namespace Game.Tests
 				Assert.Null(Live("战斗界面"));
 				Assert.Equal("主音乐", Music.clip.name);
 				Assert.True(Music.isPlaying);
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 	}

@@ -34,7 +34,7 @@ namespace Game.Tests
 				Assert.Contains("注册UI/regMsg: 注册成功", screen);
 				Assert.Contains("登录UI/username: 13812345678", screen);
 				Assert.Contains("登录UI/userpwd: 123456", screen);
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -55,7 +55,7 @@ namespace Game.Tests
 				Assert.Contains("登录UI/loginMsg: 登录成功，请等待", p.Show());
 				p.Do("wait 2");
 				Assert.Equal("main", Engine.sceneName);
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 			using (Play p = new Play(folder))
 			{

@@ -31,7 +31,7 @@ namespace Game.Tests
 				Say(p, "tishiwenzi", "你来到了小桥");
 				Assert.Contains(Feed + "/信息(Clone):   你来到了小桥", p.Show());
 				Assert.Equal("", PlayerPrefs.GetString("tishiwenzi"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -62,7 +62,7 @@ namespace Game.Tests
 				Say(p, "tishiwenzi", "回到信息框");
 				Assert.Contains(Feed + "/信息(Clone):   回到信息框", p.Show());
 				p.Do("click 战斗界面 taopao");
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -85,7 +85,7 @@ namespace Game.Tests
 				Assert.NotNull(Live("弹出层/弹出提示(Clone)"));
 				p.Do("wait 0.6");
 				Assert.Null(Live("弹出层/弹出提示(Clone)"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -107,7 +107,7 @@ namespace Game.Tests
 				Assert.Contains("你打开香炉，只见一个圆溜溜的小药丸，呈红色，一股丹丹的丹香缓缓飘来", seen);
 				Assert.Contains("山路", seen);
 				Assert.Equal("山路崎岖", seen[seen.Count - 1]);
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -121,7 +121,7 @@ namespace Game.Tests
 				Assert.Equal(4, Lines("排行榜/grid"));
 				Assert.Equal(4, Regex.Matches(board, "userbanner\\(Clone\\)/Name: 名字\\d+\n").Count);
 				Assert.Equal(4, Regex.Matches(board, "userbanner\\(Clone\\)/Mingci: （第\\d+名）\n").Count);
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -138,7 +138,7 @@ namespace Game.Tests
 					p.Do("click " + button, "wait 0.1");
 					Assert.Equal(0, Play.Int("首发元宝"));
 					Assert.Equal(0, Play.Int("元宝"));
-					Assert.Empty(p.Unexpected());
+					Assert.Empty(p.Exceptions);
 					folder = p.Folder;
 				}
 				using (Play p = new Play(folder))
@@ -158,7 +158,7 @@ namespace Game.Tests
 				foreach (string s in new[] { "下品灵石", "中品灵石", "上品灵石" }) Play.Set(s, 7);
 				p.Do("click lingshitest onclick");
 				foreach (string s in new[] { "下品灵石", "中品灵石", "上品灵石" }) Assert.Equal(1, Play.Int(s));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -178,7 +178,7 @@ namespace Game.Tests
 				Assert.Null(Live("宫殿UI/showme"));
 				p.Do("click gdnpc closeme");
 				Assert.Null(Live("宫殿UI/gdnpc"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -198,7 +198,7 @@ namespace Game.Tests
 				Assert.Null(Live("战斗界面/grid"));
 				Assert.Null(Live("战斗界面/closeBtn"));
 				p.Do("click 战斗界面 taopao");
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -216,7 +216,7 @@ namespace Game.Tests
 					Assert.Equal(step, Play.Int("yindao"));
 					for (int i = 1; i <= 7; i++) Assert.Equal(i == step + 1, Live("yindao/提示" + i) != null);
 				}
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -234,7 +234,7 @@ namespace Game.Tests
 				Assert.Null(Any("背包/秘籍"));
 				Assert.Equal(550f, Any("物品信息框").transform.localPosition.x);
 				Assert.Contains(Feed + "/信息(Clone):   你使用了青锋剑诀", p.Show());
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 	}

@@ -49,12 +49,6 @@ namespace Game.Tests
 			return this;
 		}
 
-		/// <summary>The exceptions logged.</summary>
-		public List<string> Unexpected()
-		{
-			return Exceptions;
-		}
-
 		/// <summary>The feed's lines as the screen shows them.</summary>
 		public string Feed() { return Show("信息滚动框"); }
 

@@ -33,7 +33,7 @@ namespace Game.Tests
 				p.Do("click 丹炉 back");
 				Assert.False(Play.Active("丹炉"));
 				Assert.Equal(4, Play.Int("yindao"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -53,7 +53,7 @@ namespace Game.Tests
 				p.Do("click 丹炉 liandan");
 				Assert.Contains("你的灵草数量不足!", p.Show("弹出层"));
 				Assert.Equal(0, Play.Int("灵草"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -73,7 +73,7 @@ namespace Game.Tests
 				Assert.Equal(350, Play.Int("maxneili"));
 				Assert.Equal(0, Sum("潜能丹[上品]", "经验丹[中品]", "百草丹[中品]", "气血丹[下品]", "内力丹[上品]"));
 				Assert.Contains("丹药3/des: 潜能丹[上品]  0", p.Show("丹囊系统"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -92,7 +92,7 @@ namespace Game.Tests
 				p.Do("click 丹药1 use");
 				Assert.Contains("潜能丹[下品]数量不足!", p.Show("信息滚动框"));
 				Assert.Equal(0, Play.Int("qianneng"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -117,7 +117,7 @@ namespace Game.Tests
 				Assert.Contains("元宝数量: 100", p.Show("商城"));
 				p.Do("click 商城 close");
 				Assert.False(Play.Active("商城"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -135,7 +135,7 @@ namespace Game.Tests
 				Assert.Contains("你的元宝数量不足!", p.Show("弹出层"));
 				Assert.Equal(50, Play.Int("元宝"));
 				Assert.Equal(10, Play.Int("潜能丹[中品]"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -158,7 +158,7 @@ namespace Game.Tests
 				Assert.True(ad);
 				Assert.Equal(210, Play.Int("元宝"));
 				Assert.Matches("元宝的冷却时间: 30\\d秒后获取", p.Show("商城"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 	}

@@ -29,7 +29,7 @@ namespace Game.Tests
 				Play.Set("百花错拳", 9);
 				p.Do("click 我的技能 open");
 				Assert.Contains("我的技能/tx: 百花错拳   9", p.Show("我的技能"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -62,7 +62,7 @@ namespace Game.Tests
 				Assert.Equal(1, Play.Int("青锋剑诀/bei"));
 				FightGuard(p);
 				Assert.Matches("你.*「(青锋出鞘|燕回青峰|青霜满天)」", p.Feed());
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -100,7 +100,7 @@ namespace Game.Tests
 				Assert.Equal(4, Play.Int("qianneng"));
 				Assert.Contains("你学习了1次青锋剑诀", p.Feed());
 				Assert.Contains("msgTx: 青锋剑诀(60)", p.Show("技能信息框"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -114,7 +114,7 @@ namespace Game.Tests
 				Assert.Contains("师父描述: 醉道士可以传授给你的技能", skills);
 				Assert.Contains("<color=#48b8e7>醉仙掌</color>\nCanvas/NPC技能/Grid/技能条(Clone)/skillDes2: 80", skills);
 				Assert.Contains("<color=#6adc5e>流云刀法</color>", skills);
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -151,7 +151,7 @@ namespace Game.Tests
 				Assert.Contains("境界需要到达筑基才能学习!", Tips(p));
 				Assert.Equal(0, Play.Int("醉仙掌"));
 				Assert.Equal(100 - 16, Play.Int("qianneng"));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -181,7 +181,7 @@ namespace Game.Tests
 				Assert.Contains("你查看武魂技能!", p.Feed());
 				FightGuard(p);
 				Assert.Contains("青蛇武魂对泼皮造成15点伤害", p.Feed());
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 
@@ -211,7 +211,7 @@ namespace Game.Tests
 				Assert.Equal(0, Play.Int("兽核"));
 				Assert.Equal(0, Play.Int("coin"));
 				Assert.Contains("武魂已达最高等级", Tips(p));
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 			}
 		}
 	}

@@ -20,12 +20,12 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void MainSceneRunsAMinuteWithNoOtherException()
+		public void MainSceneRunsAMinuteWithNoException()
 		{
 			using (Play p = new Play())
 			{
 				p.Guest().Do("wait 60");
-				Assert.Empty(p.Unexpected());
+				Assert.Empty(p.Exceptions);
 				Assert.Contains("showyaunbao/tx:   200", p.Show());
 			}
 		}
